@@ -1,0 +1,47 @@
+using UnityEngine;
+
+// select level / store / main equip bar select
+public class SelectLevel_Store_MainEquipBarSelectScript : MonoBehaviour
+{
+    private UIImageButton UIButton;
+    private ButtonScript button;
+
+    private UISprite UiSprite;
+    private string str;
+
+    private void Awake ()
+    {
+        button = GameObject.Find("ButtonScript").GetComponent<ButtonScript>();
+        UIButton = this.gameObject.GetComponent<UIImageButton>();
+
+        // default
+        UiSprite = this.gameObject.GetComponentInChildren<UISprite>();
+        // Remembers the sprite set in the scene, so it can be restored when the other bar is
+        // selected.
+        this.str = UiSprite.spriteName;
+    }
+
+    private void OnClick ()
+    {
+        // Passes the currently equipped main weapon id.
+        button.selectLevel_Store_ClickMainEquipBar(UIDatabaseScript.getCurrectEquipId());
+    }
+
+    private void LateUpdate ()
+    {
+        // change button's image
+        if (UIDatabaseScript.getSelectEquipBar() == "main") {
+            UiSprite.spriteName = "Equip_2";
+            UIButton.normalSprite = "Equip_2";
+            UIButton.pressedSprite = "Equip_2";
+            UIButton.hoverSprite = "Equip_2";
+        }
+        else {
+            // The remembered sprite is restored for every state.
+            UiSprite.spriteName = this.str;
+            UIButton.normalSprite = this.str;
+            UIButton.pressedSprite = this.str;
+            UIButton.hoverSprite = this.str;
+        }
+    }
+}

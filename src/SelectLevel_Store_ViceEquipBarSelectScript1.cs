@@ -1,0 +1,46 @@
+using UnityEngine;
+
+// select level / store / vice equip bar select
+public class SelectLevel_Store_ViceEquipBarSelectScript1 : MonoBehaviour
+{
+    private UIImageButton UIButton;
+    private ButtonScript button;
+    
+    private UISprite UiSprite;
+    private string str;
+
+    private void Awake ()
+    {
+        button = GameObject.Find("ButtonScript").GetComponent<ButtonScript>();
+        UIButton = this.gameObject.GetComponent<UIImageButton>();
+        
+        // default
+        UiSprite = this.gameObject.GetComponentInChildren<UISprite>();
+        // Remembers the sprite set in the scene, so it can be restored when the other bar is
+        // selected.
+        this.str = UiSprite.spriteName;
+    }
+
+    void OnClick ()
+    {
+        // Passes the currently equipped vice weapon id.
+        button.selectLevel_Store_ClickViceEquipBar(UIDatabaseScript.getCurrentViceEquipId());
+    }
+
+    private void LateUpdate ()
+    {
+        // change button's image
+        if (UIDatabaseScript.getSelectEquipBar() == "vice") {
+            UiSprite.spriteName = "Equip_2";
+            UIButton.normalSprite = "Equip_2";
+            UIButton.pressedSprite = "Equip_2";
+            UIButton.hoverSprite = "Equip_2";
+        }
+        else {
+            UiSprite.spriteName = this.str;
+            UIButton.normalSprite = this.str;
+            UIButton.pressedSprite = this.str;
+            UIButton.hoverSprite = this.str;
+        }
+    }
+}
