@@ -111,7 +111,7 @@ public class MainMenuUIManagerScript : MonoBehaviour {
 	}	
 	// Use this for initialization
 	void Start () {		
-		totalScore.text = UIDatabaseScript.getTotalScore().ToString();
+		totalScore.text = UIDatabaseScript.GetTotalScore().ToString();
 	}	
 	#endregion
 	#region 每一個選項需要的函式 定義

@@ -330,5 +330,6 @@ public class MusicAndSoundManagerScript : MonoBehaviour {
 	}
 
 	void Awake () {
+		init();
 	}
 }

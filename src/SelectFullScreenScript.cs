@@ -23,9 +23,8 @@ public class SelectFullScreenScript : MonoBehaviour
     {
         localization = uiLabel.gameObject.GetComponent<UILocalize>();
 
-        // uiSprite is never assigned before this point, so on this path it stays null until
-        // replaceIcon_StartMenu sets it.
-        if (uiSprite != null)
+        // uiSprite is never assigned before this point, so it is fetched here.
+        if (uiSprite == null)
         {
             uiSprite = uiSprite_GameObject.GetComponent<UISprite>();
         }
@@ -74,7 +73,7 @@ public class SelectFullScreenScript : MonoBehaviour
     }
 
     /// <summary>
-    /// This re-reads the child sprite on every call because Start leaves uiSprite unset.
+    /// This re-reads the child sprite on every call.
     /// </summary>
     void replaceIcon_StartMenu()
     {

@@ -1180,25 +1180,25 @@ public class UIDatabaseScript : MonoBehaviour
 		//开启或者关闭背景音乐
 		public static void setTurnOnOrTurnOffMusic (bool judge)
 		{
-			turnOnOrTurnOffMusic = judge;
+			setMusicStatus (judge ? 1 : 0);
 		}
 		
 		//获取是否开启背景音乐的布尔值
 		public static bool getTurnOnOrTurnOffMusic ()
 		{
-			return turnOnOrTurnOffMusic;
+			return getMusicStatus () == 1;
 		}
 		
 		//开启或关闭音效
 		public static void setTurnOnOrTurnOffSound (bool judge)
 		{
-			turnOnOrTurnOffSound = judge;
+			setSoundStatus (judge ? 1 : 0);
 		}
 		
 		//获取音效开启或者关闭的布尔值
 		public static bool getTurnOnOrTurnOffSound ()
 		{
-			return turnOnOrTurnOffSound;
+			return getSoundStatus () == 1;
 		}
 		
 		//开启或关闭自动瞄准

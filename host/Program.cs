@@ -1,0 +1,116 @@
+// The start: plays the engine player's part. It registers a builder for each scene, loads StartMenu (or the scene
+// named on the command line), runs the player loop and takes typed commands from standard input, one a line.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+    const string Help = "commands: click NAME | hover NAME | key K | hold K | release K | mouse X Y | wait SECONDS | show | prefs | scene | quit";
+
+    public static int Main(string[] args)
+    {
+        PlayerLoop.PrefsPath = Environment.GetEnvironmentVariable("GAME_PREFS") ?? Path.Combine(
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create),
+            "tps-game", "prefs.txt");
+        Scenes.RegisterAll();
+        PlayerLoop.LoadScene(args.Length > 0 ? args[0] : "StartMenu");
+        PlayerLoop.Run(0.1f);
+        Console.WriteLine(Help);
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            if (!Command(line.Trim())) break;
+        }
+        PlayerLoop.Quit();
+        return 0;
+    }
+
+    // Carries out one typed command; false on quit.
+    public static bool Command(string line)
+    {
+        string[] words = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return true;
+        string arg = words.Length > 1 ? words[1].Trim() : "";
+        switch (words[0])
+        {
+            case "quit":
+                return false;
+            case "click":
+            case "hover":
+                var go = FindAny(arg);
+                if (go == null) { Console.WriteLine("no object named '" + arg + "'"); return true; }
+                if (words[0] == "click") UICamera.Click(go); else UICamera.Hover(go, true);
+                PlayerLoop.Run(0.1f);
+                break;
+            case "key":
+            case "hold":
+            case "release":
+                KeyCode key;
+                if (!Enum.TryParse(arg, true, out key)) { Console.WriteLine("no key '" + arg + "'"); return true; }
+                if (words[0] != "release") PlayerLoop.SetKey(key, true);
+                PlayerLoop.Step();
+                if (words[0] != "hold") { PlayerLoop.SetKey(key, false); PlayerLoop.Step(); }
+                break;
+            case "mouse":
+                var xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                float x, y;
+                if (xy.Length != 2 || !float.TryParse(xy[0], out x) || !float.TryParse(xy[1], out y)) { Console.WriteLine("mouse X Y"); return true; }
+                var old = Input.mousePosition;
+                PlayerLoop.AddMouseDelta(x - old.x, y - old.y);
+                PlayerLoop.SetMousePosition(new Vector3(x, y, 0));
+                PlayerLoop.Step();
+                break;
+            case "wait":
+                float seconds;
+                if (!float.TryParse(arg, out seconds)) { Console.WriteLine("wait SECONDS"); return true; }
+                PlayerLoop.Run(seconds);
+                break;
+            case "show":
+                Show();
+                break;
+            case "prefs":
+                Console.WriteLine(File.Exists(PlayerLoop.PrefsPath) ? File.ReadAllText(PlayerLoop.PrefsPath) : "(no saved data)");
+                break;
+            case "scene":
+                Console.WriteLine(Application.loadedLevelName);
+                break;
+            default:
+                Console.WriteLine("unknown command '" + words[0] + "'; " + Help);
+                break;
+        }
+        return true;
+    }
+
+    // An active object by name or by path ("Panel/Button").
+    public static GameObject FindAny(string name)
+    {
+        var go = GameObject.Find(name);
+        if (go != null || !name.Contains("/")) return go;
+        string root = name.Split('/')[0];
+        var top = GameObject.Find(root);
+        var t = top == null ? null : top.transform.Find(name.Substring(root.Length + 1));
+        return t == null ? null : t.gameObject;
+    }
+
+    // What the screen shows: the active labels' texts and sprites' names.
+    public static void Show()
+    {
+        foreach (UIWidget w in UnityEngine.Object.FindObjectsOfType(typeof(UIWidget)).Cast<UIWidget>())
+        {
+            if (!w.enabled) continue;
+            var label = w as UILabel;
+            var sprite = w as UISprite;
+            if (label != null && !string.IsNullOrEmpty(label.text))
+                Console.WriteLine("  " + Path(w.transform) + ": \"" + label.text + "\"");
+            else if (sprite != null)
+                Console.WriteLine("  " + Path(w.transform) + ": [" + sprite.spriteName + "]");
+        }
+    }
+
+    static string Path(Transform t)
+    {
+        return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+    }
+}

@@ -1,0 +1,54 @@
+// Shared set-up for the job tests: a fresh engine with the host's scenes and a PlayerPrefs file of the test's own.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+    protected readonly List<string> Logs = new List<string>();
+    readonly string prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".txt");
+
+    protected GameTest()
+    {
+        PlayerLoop.Reset();
+        PlayerLoop.PrefsPath = prefs;
+        PlayerLoop.Log = Logs.Add;
+        Scenes.RegisterAll();
+    }
+
+    public void Dispose()
+    {
+        PlayerLoop.Reset();
+        File.Delete(prefs);
+    }
+
+    // Starts the host's scene and lets it settle, as the host does.
+    protected void Load(string scene, float seconds = 0.1f)
+    {
+        PlayerLoop.LoadScene(scene);
+        PlayerLoop.Run(seconds);
+    }
+
+    // Typed commands, as a player gives them to the host.
+    protected void Type(params string[] lines)
+    {
+        foreach (var line in lines)
+            Assert.True(Program.Command(line), line);
+    }
+
+    protected static T Find<T>(string name) where T : Component
+    {
+        var go = Program.FindAny(name);
+        Assert.True(go != null, "no object " + name);
+        return go.GetComponent<T>();
+    }
+
+    protected IEnumerable<string> Errors()
+    {
+        return Logs.FindAll(l => l.StartsWith("Error") || l.Contains("Exception"));
+    }
+}
