@@ -103,14 +103,14 @@ public static class Program
             var label = w as UILabel;
             var sprite = w as UISprite;
             if (label != null && !string.IsNullOrEmpty(label.text))
-                Console.WriteLine("  " + Path(w.transform) + ": \"" + label.text + "\"");
+                Console.WriteLine("  " + PathOf(w.transform) + ": \"" + label.text + "\"");
             else if (sprite != null)
-                Console.WriteLine("  " + Path(w.transform) + ": [" + sprite.spriteName + "]");
+                Console.WriteLine("  " + PathOf(w.transform) + ": [" + sprite.spriteName + "]");
         }
     }
 
-    static string Path(Transform t)
+    static string PathOf(Transform t)
     {
-        return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
     }
 }

@@ -78,6 +78,7 @@ public class Armor : Enemy {
         }
         else if (!attackAS.enabled)
         {
+            agent.updatePosition = true;
             agent.updateRotation = true;
             agent.SetDestination(MessageCenter.Instance().GetPlayerPos());
             animation.CrossFade(runAnimation.name);
@@ -101,6 +102,7 @@ public class Armor : Enemy {
     protected override void Dead()
     {
         base.Dead();
+        MessageCenter.Instance().ClearBody(this);
         Destroy(gameObject);
     }
 

@@ -186,9 +186,9 @@ public class Axeman : CloseSoldier {
             intervalTimer += Time.deltaTime;
             if (intervalTimer > attackInterval && angle < 5)
             {
-                // The index is drawn over the length of attackedAnimations but used on
-                // attackAnimations and idleAnimations, so those arrays must be at least as long.
-                animIndex = Random.Range(0, attackedAnimations.Length);
+                // The index is drawn over attackAnimations and also used on idleAnimations, so
+                // that array must be at least as long.
+                animIndex = Random.Range(0, attackAnimations.Length);
                 attackAS = animation[attackAnimations[animIndex].name];
                 animation.CrossFade(attackAnimations[animIndex].name, 0.1f);
                 intervalTimer = 0;

@@ -38,9 +38,9 @@ public class CloseSoldier : Soldier {
             // height differences do not block aiming.
             if (intervalTimer > attackInterval && angle < 5)
             {
-                // The random index is drawn from attackedAnimations but picks from
-                // attackAnimations and idleAnimations; all must be long enough.
-                animIndex = Random.Range(0, attackedAnimations.Length);
+                // The random index picks from attackAnimations and idleAnimations; idleAnimations
+                // must be as long.
+                animIndex = Random.Range(0, attackAnimations.Length);
                 attackAS = animation[attackAnimations[animIndex].name];
                 animation.CrossFade(attackAnimations[animIndex].name, 0.1f);
                 intervalTimer = 0;

@@ -34,7 +34,7 @@ public class GrenadeSoldier : Soldier {
             // horizontally.
             if (intervalTimer > attackInterval && angle < 5)
             {
-                animIndex = Random.Range(0, attackedAnimations.Length);
+                animIndex = Random.Range(0, attackAnimations.Length);
                 attackAS = animation[attackAnimations[animIndex].name];
                 animation.CrossFade(attackAnimations[animIndex].name, 0.1f);
                 intervalTimer = 0;

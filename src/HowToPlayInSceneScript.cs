@@ -143,6 +143,7 @@ public class HowToPlayInSceneScript : MonoBehaviour {
 		end_Add_R_Event();
 		enemyNum = 0 ;
 		coin = 1;
+		oilBarrel = 1;
 		// Must run before step 13, which calls startThirteenStep on this component. If the barrel
 		// object lacks the component, that call fails.
 		thirteenStepScript = oilBarrel_GameObject.GetComponent<HowToPlay_Thirteen_Step_oilBarrelScript>();

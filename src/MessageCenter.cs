@@ -273,6 +273,8 @@ public class MessageCenter {
 			SelectWaveScript.enterLevel = true;
 			UIDatabaseScript.setEnterSceneName("CutSceneStart");
 			PlayerPrefs.SetInt("completeHowToPlay_1", 1);
+			// The route on skips MainMenu, which otherwise clears the tutorial flag.
+			enterHowToPlay = false;
 		}
 		else
 		{
