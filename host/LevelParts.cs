@@ -47,8 +47,6 @@ static partial class LevelParts
         public PauseUI pause;
         public Transform anchor, camera;
         public PlayerSpawnPoint spawn;
-        public LevelManager manager;
-        public Level level;
     }
 
     static readonly Color Black = new Color(0, 0, 0, 1);
@@ -834,13 +832,16 @@ static partial class LevelParts
         var music = go.AddComponent<MusicSource>();
         music.name = "bg_battle";
         music.loop = true;
-        b.manager = m;
+        music.audio.loop = true;
     }
 
     // The common part of every level, HowToPlay included, in the order their Awakes must run.
     static Battle StartBattle(Vector3 start, float yaw = 0)
     {
         var b = new Battle();
+        SceneSounds.Load(SceneSounds.Battle);
+        // The save data, loaded as the menus load it, so that a level started on its own plays the saved game.
+        MenuParts.Database();
         LevelLocalization();
         MakeGround(b);
         MakeEffects(b);

@@ -141,7 +141,7 @@ static partial class LevelParts
         return new Step { hint = hint, missions = missions };
     }
 
-    static Level MakeLevel(Battle b, GameObject go, params Step[] steps)
+    static Level MakeLevel(GameObject go, params Step[] steps)
     {
         var level = go.AddComponent<Level>();
         level.lag = 1;
@@ -149,7 +149,6 @@ static partial class LevelParts
         level.localization = Kit.Add<UILocalize>("Localize", go.transform);
         level.winSource = Sfx(go, "win");
         level.loseSource = Sfx(go, "lose");
-        b.level = level;
         return level;
     }
 
@@ -178,9 +177,9 @@ static partial class LevelParts
         Car(b, At(-60, -40));
         Pickup<HPBag>("HPBag", At(30, -150), 0);
         Order(b, At(0, -60), 3, 0, "CloseSoldier", "CloseSoldier", "GunSoldier");
-        Fixed(b, At(0, 0), "GunSoldier", 100);
+        Fixed(b, At(0, 0), "GunSoldier", 130);
         var go = LevelObject();
-        MakeLevel(b, go, Stage("500", go.AddComponent<KillAllEnemy>()));
+        MakeLevel(go, Stage("500", go.AddComponent<KillAllEnemy>()));
     }
 
     // Reach the square, then clear it: a patrolling gunner and a mixed group around the square.
@@ -195,7 +194,7 @@ static partial class LevelParts
         var go = LevelObject();
         var enter = go.AddComponent<EnterDestination>();
         enter.ptrDest = dest;
-        MakeLevel(b, go, Stage("501", enter), Stage("502", go.AddComponent<KillAllEnemy>()));
+        MakeLevel(go, Stage("501", enter), Stage("502", go.AddComponent<KillAllEnemy>()));
     }
 
     // Defuse two bombs while gunners and blowers keep coming.
@@ -207,7 +206,7 @@ static partial class LevelParts
         var go = LevelObject();
         var bombs = go.AddComponent<RemoveTimeBomb>();
         bombs.timeBombs = new[] { MakeBomb(At(-60, -100)), MakeBomb(At(60, -60)) };
-        MakeLevel(b, go, Stage("503", bombs));
+        MakeLevel(go, Stage("503", bombs));
     }
 
     // Kill two axemen within 90 seconds; the time running out kills the player.
@@ -218,7 +217,7 @@ static partial class LevelParts
         Pickup<HPBag>("HPBag", At(-40, -160), 0);
         Order(b, At(0, -20), 4, 0, "Axeman", "CloseSoldier", "Axeman");
         var go = LevelObject();
-        MakeLevel(b, go, Stage("504", KillInTime(go, b, "Axeman", 2, 90)));
+        MakeLevel(go, Stage("504", KillInTime(go, b, "Axeman", 2, 90)));
     }
 
     // Hold out for 60 seconds against two spawners.
@@ -233,7 +232,7 @@ static partial class LevelParts
         var go = LevelObject();
         var survive = go.AddComponent<SurviveInTime>();
         survive.seconds = 60;
-        MakeLevel(b, go, Stage("505", survive));
+        MakeLevel(go, Stage("505", survive));
     }
 
     static readonly Vector3[] WavePoints = { At(-100, 0), At(0, 50), At(100, 0), At(0, 100) };
@@ -249,7 +248,7 @@ static partial class LevelParts
             Enemies(b, "CloseSoldier", 2, "BlewMan", 1),
             Enemies(b, "GrenadeSoldier", 1, "Axeman", 1, "GunSoldier", 1));
         var go = LevelObject();
-        MakeLevel(b, go, Stage("506", go.AddComponent<CompleteWave>()));
+        MakeLevel(go, Stage("506", go.AddComponent<CompleteWave>()));
     }
 
     // Two waves with armour.
@@ -262,7 +261,7 @@ static partial class LevelParts
             Enemies(b, "Armor", 1, "GunSoldier", 2),
             Enemies(b, "Tank", 1, "GrenadeSoldier", 2));
         var go = LevelObject();
-        MakeLevel(b, go, Stage("507", go.AddComponent<CompleteWave>()));
+        MakeLevel(go, Stage("507", go.AddComponent<CompleteWave>()));
     }
 
     // Reach the bridge, defuse the bomb, clear the area.
@@ -280,7 +279,7 @@ static partial class LevelParts
         enter.ptrDest = dest;
         var bombs = go.AddComponent<RemoveTimeBomb>();
         bombs.timeBombs = new[] { MakeBomb(At(80, 40)) };
-        MakeLevel(b, go, Stage("508", enter), Stage("509", bombs), Stage("510", go.AddComponent<KillAllEnemy>()));
+        MakeLevel(go, Stage("508", enter), Stage("509", bombs), Stage("510", go.AddComponent<KillAllEnemy>()));
     }
 
     // The last battle: destroy the tank (a boss with a health bar) and its escort.
@@ -292,7 +291,7 @@ static partial class LevelParts
         Fixed(b, At(0, 0), "Tank");
         RandomSpawner(b, At(0, -50), 3, 100, "GunSoldier", 3, "Axeman", 1);
         var go = LevelObject();
-        MakeLevel(b, go, Stage("511", KillInTime(go, b, "Tank", 1, 0), go.AddComponent<KillAllEnemy>()));
+        MakeLevel(go, Stage("511", KillInTime(go, b, "Tank", 1, 0), go.AddComponent<KillAllEnemy>()));
     }
 
     // Endless waves: after the fifth the level rises and the waves come again, stronger.
@@ -309,7 +308,7 @@ static partial class LevelParts
         var go = LevelObject();
         var endless = go.AddComponent<CompleteWaveInfinite>();
         endless.startLevel = 0;
-        MakeLevel(b, go, Stage("512", endless));
+        MakeLevel(go, Stage("512", endless));
     }
 
     // Defend: any ten kills within 150 seconds.
@@ -322,6 +321,6 @@ static partial class LevelParts
         RandomSpawner(b, At(-90, 40), 3, 0, "GunSoldier", 4, "CloseSoldier", 4);
         RandomSpawner(b, At(90, 40), 4, 0, "BlewMan", 3, "GrenadeSoldier", 2);
         var go = LevelObject();
-        MakeLevel(b, go, Stage("513", KillInTime(go, b, null, 10, 150)));
+        MakeLevel(go, Stage("513", KillInTime(go, b, null, 10, 150)));
     }
 }

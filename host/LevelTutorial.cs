@@ -99,7 +99,7 @@ static partial class LevelParts
         h.nine_step_enemyPosition = Points("EnemyPoint9", At(-6, 0), At(0, 15), At(6, 30));
         h.ten_step_npcPrompt = Hide(NpcPrompt("Prompt10", ui, "576"));
         h.R = Kit.Sprite("R", ui, "keyR").transform;
-        h.R_Event_NpcPrompt = NpcPrompt("Prompt11", ui, "577");
+        h.R_Event_NpcPrompt = Hide(NpcPrompt("Prompt11", ui, "577"));
         h.eleven_step_enemy = new[] { b.enemies["CloseSoldier"].transform, b.enemies["CloseSoldier"].transform };
         h.eleven_step_enemyPosition = Points("EnemyPoint12", At(-8, 70), At(8, 90));
         h.eleven_step_npcPrompt = Hide(NpcPrompt("Prompt12", ui, "578"));
@@ -129,6 +129,7 @@ static partial class LevelParts
     static void BuildTestBullet()
     {
         var b = new Battle();
+        SceneSounds.Load(SceneSounds.Battle);
         MakeGround(b);
         MakeEffects(b);
         var cam = Kit.Obj("Main Camera", null, new Vector3(0, 10, -30));

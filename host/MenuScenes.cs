@@ -97,6 +97,7 @@ public static partial class Scenes
 
         // How to play: a button that opens a panel of the controls.
         var help = MenuParts.Button("Help", root, "help", -160, -330);
+        help.GetComponent<BoxCollider>().size = new Vector3(50, 50, 1);
         var helpTip = MenuParts.Label("HelpTip", root, "12", -160, -290);
         help.AddComponent<OptionHelper>().prompt = helpTip.transform;
         helpTip.gameObject.SetActiveRecursively(false);
@@ -258,11 +259,13 @@ static class MenuParts
     // background music's object.
     public static MusicAndSoundManagerScript Sounds(out GameObject music)
     {
+        SceneSounds.Load(SceneSounds.Menu);
         var manager = Kit.Add<MusicAndSoundManagerScript>("MusicAndSoundManagerScript");
         var t = manager.transform;
         var background = Kit.Add<MusicSource>("MusicSource");
         background.name = "menu music";
         background.loop = true;
+        background.audio.loop = true;
         music = background.gameObject;
         manager.background_Sound = background;
         manager.Type_Sound = Sound(t, "Type");
@@ -333,7 +336,7 @@ static class MenuParts
     public static GameObject TextButton(string name, Transform parent, string key, float x, float y)
     {
         var label = Label(name, parent, key, x, y);
-        label.gameObject.AddComponent<BoxCollider>();
+        label.gameObject.AddComponent<BoxCollider>().size = new Vector3(200, 40, 1);
         var size = label.gameObject.AddComponent<CountryFontSizeScript>();
         size.resourceSet = new[] { new CountryFontSizeScript.rw { key = key, country = new[] { "de", "ru", "pl" }, size = new[] { 0.8f, 0.8f, 0.8f } } };
         return label.gameObject;
@@ -356,6 +359,7 @@ static class MenuParts
     public static GameObject Option(string name, Transform parent, string sprite, string tipKey, float x, float y)
     {
         var go = Button(name, parent, sprite, x, y);
+        go.GetComponent<BoxCollider>().size = new Vector3(50, 50, 1);
         Sprite("Highlight", go.transform, "optionLight", 0, 0);
         var tip = Kit.Obj(name + "Tip", parent, new Vector3(x, y + 40, 0));
         Sprite("Frame", tip.transform, "tipFrame", 0, 0);

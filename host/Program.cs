@@ -14,6 +14,7 @@ public static class Program
         PlayerLoop.PrefsPath = Environment.GetEnvironmentVariable("GAME_PREFS") ?? Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create),
             "tps-game", "prefs.txt");
+        PlayerLoop.BundleRoot = AppContext.BaseDirectory;
         Scenes.RegisterAll();
         PlayerLoop.LoadScene(args.Length > 0 ? args[0] : "StartMenu");
         PlayerLoop.Run(0.1f);

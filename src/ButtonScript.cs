@@ -47,13 +47,19 @@ public class ButtonScript : MonoBehaviour {
 
 	
 	public void selectLevel_Option(){
-		if(changeState.getActivateSelectLevelButton())
+		// The level list is closed first, as the store and achievement tabs do.
+		if(changeState.getActivateSelectLevelButton()){
+			selectWave_Back();
 			changeState.setCurrentSelectLevelStates(2);
+		}
 	}
 	
 	public void selectLevel_Mission(){
-		if(changeState.getActivateSelectLevelButton())
+		// The level list is closed first, as the store and achievement tabs do.
+		if(changeState.getActivateSelectLevelButton()){
+			selectWave_Back();
 			changeState.setCurrentSelectLevelStates(3);
+		}
 	}
 	
 

@@ -52,24 +52,21 @@ public class SelectLevel_UpScript : MonoBehaviour {
         }
     }
 
-    void displayPageNum(int a, int len) {
-        // An odd length is rounded up to even before paging, for example 7 becomes 8.
-        if (len%2 != 0) {
-            len++;    
-        }
+    void displayPageNum(int a, int len, int per) {
+        // The length is rounded up to whole pages of per entries, for example 10 weapons by 4 make 3 pages.
+        len += per - 1;
         int aPage;
-        // Pages are a/4 and len/4, with 0 clamped to 1. For a=8 and len=7 the text is "2/2"; for
-        // a=3 and len=3 it is "1/1".
-        if ((a/4) == 0) {
+        // Pages are a/per and len/per, with 0 clamped to 1. For a=8, len=10 and per=4 the text is "2/3".
+        if ((a/per) == 0) {
             aPage = 1;
         } else {
-            aPage = a/4;
+            aPage = a/per;
         }
         int lenPage;
-        if ((len/4) == 0) {
+        if ((len/per) == 0) {
             lenPage = 1;
         } else {
-            lenPage = len/4;
+            lenPage = len/per;
         }
         pageNum.text = aPage.ToString() + "/"+ lenPage.ToString();
     }
@@ -83,15 +80,15 @@ public class SelectLevel_UpScript : MonoBehaviour {
             // Attribute state 0 is weapons, 2 is characters and 1 is toolkits.
             if (mainMenuUIManagerScript.getCurrentCharacterAttributeState() == 0 && initButtonJudge) {
                 changeUIImageButton(storeScript.getCurrentDisplayWeaponButtonNum(), storeScript.getDisplayWeaponButtonNum());
-                displayPageNum(storeScript.getCurrentDisplayWeaponButtonNum(), storeScript.getWeaponsLen());
+                displayPageNum(storeScript.getCurrentDisplayWeaponButtonNum(), storeScript.getWeaponsLen(), storeScript.getDisplayWeaponButtonNum());
             }
             else if (mainMenuUIManagerScript.getCurrentCharacterAttributeState() == 2 && initButtonJudge) {
                 changeUIImageButton(storeScript.getCurrentDisplayCharacterButtonNum(), storeScript.getDisplayCharacterButtonNum());
-                displayPageNum(storeScript.getCurrentDisplayCharacterButtonNum(), storeScript.getCharactersLen());
+                displayPageNum(storeScript.getCurrentDisplayCharacterButtonNum(), storeScript.getCharactersLen(), storeScript.getDisplayCharacterButtonNum());
             }
             else if (mainMenuUIManagerScript.getCurrentCharacterAttributeState() == 1 && initButtonJudge){
                 changeUIImageButton(storeScript.getCurrentDisplayToolkitButtonNum(), storeScript.getDisplayToolkitButtonNum());
-                displayPageNum(storeScript.getCurrentDisplayToolkitButtonNum(), storeScript.getToolkitsLen());
+                displayPageNum(storeScript.getCurrentDisplayToolkitButtonNum(), storeScript.getToolkitsLen(), storeScript.getDisplayToolkitButtonNum());
             } 
         }
     }

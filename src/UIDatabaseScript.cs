@@ -296,6 +296,7 @@ public class UIDatabaseScript : MonoBehaviour
 		    lastEmpiricalValue = PlayerPrefs.GetFloat ("lastEmpiricalValue");
 		
 		    currentSelectLanguage = PlayerPrefs.GetString ("setCurrentSelectLanguage");
+		    if (currentSelectLanguage == String.Empty) currentSelectLanguage = "us";
 		    
 		    // This array is replaced by the stored array on the next line, so its length is
 		    // whatever was saved with "waveStates".

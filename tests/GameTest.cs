@@ -16,6 +16,7 @@ public abstract class GameTest : IDisposable
     {
         PlayerLoop.Reset();
         PlayerLoop.PrefsPath = prefs;
+        PlayerLoop.BundleRoot = AppContext.BaseDirectory;
         PlayerLoop.Log = Logs.Add;
         Scenes.RegisterAll();
     }

@@ -86,6 +86,46 @@ namespace UnityEngine
             return new Ray(ToWorld(local.x * nearClipPlane, local.y * nearClipPlane, nearClipPlane), transform.rotation * local);
         }
 
+        static GameObject mouseOver, mouseDown;
+
+        // The engine's mouse messages to colliders: the object under the pointer (through the last-made camera that hits
+        // one) gets OnMouseEnter/Over/Exit, and with the left button OnMouseDown, OnMouseUp and OnMouseUpAsButton.
+        internal static void SendMouseEvents()
+        {
+            all.RemoveAll(c => c == null);
+            GameObject hit = null;
+            RaycastHit info;
+            for (int i = all.Count - 1; i >= 0 && hit == null; i--)
+            {
+                Camera c = all[i];
+                if (c.enabled && c.gameObject.IsLive && Physics.Raycast(c.ScreenPointToRay(Input.mousePosition), out info, c.farClipPlane))
+                    hit = info.collider.gameObject;
+            }
+            if (hit != mouseOver)
+            {
+                Send(mouseOver, "OnMouseExit");
+                Send(hit, "OnMouseEnter");
+                mouseOver = hit;
+            }
+            Send(hit, "OnMouseOver");
+            if (Input.GetMouseButtonDown(0))
+            {
+                mouseDown = hit;
+                Send(hit, "OnMouseDown");
+            }
+            if (Input.GetMouseButtonUp(0))
+            {
+                Send(mouseDown, "OnMouseUp");
+                if (mouseDown == hit) Send(hit, "OnMouseUpAsButton");
+                mouseDown = null;
+            }
+        }
+
+        static void Send(GameObject go, string message)
+        {
+            if (go != null) go.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+        }
+
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Vector3 l = transform.InverseTransformDirection(position - transform.position);

@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         const float FrameStep = 0.02f;
         const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-        static readonly string[] FastNames = { "FixedUpdate", "Update", "LateUpdate" };
+        static readonly string[] FastNames = { "FixedUpdate", "Update", "LateUpdate", "OnGUI" };
         static readonly Action Noop = () => { };
 
         internal static readonly List<Component> components = new List<Component>();
@@ -143,6 +143,7 @@ namespace UnityEngine
             Time.time = (float)now;
             Time.deltaTime = (float)dt;
             StartPass();
+            Camera.SendMouseEvents();
             while (Time.fixedDeltaTime > 0f && fixedNow + Time.fixedDeltaTime <= now + 1e-6)
             {
                 fixedNow += Time.fixedDeltaTime;
@@ -155,6 +156,9 @@ namespace UnityEngine
             Pass(1);
             RunCoroutines();
             Pass(2);
+            // The immediate-mode GUI: a left-button press is a click at the mouse position for this frame's OnGUI calls.
+            if (Input.GetMouseButtonDown(0)) GUI.ClickAt(Input.mousePosition);
+            Pass(3);
             EndOfFrame();
         }
 
@@ -209,7 +213,7 @@ namespace UnityEngine
         {
             if (c.fast == null)
             {
-                c.fast = new Action[3];
+                c.fast = new Action[FastNames.Length];
             }
             Action a = c.fast[kind];
             if (a == null)
@@ -288,6 +292,7 @@ namespace UnityEngine
             Input.Reset();
             Screen.Reset();
             QualitySettings.Reset();
+            SystemInfo.Reset();
             Application.platform = RuntimePlatform.WindowsWebPlayer;
             Application.loadedLevelName = "";
             PlayerPrefs.Forget();

@@ -14,7 +14,7 @@ namespace UnityEngine
             this.name = name;
         }
 
-        public bool isSupported { get { return true; } }
+        public bool isSupported { get; set; } = true;
 
         // Every shader name is known here: the same Shader for the same name.
         public static Shader Find(string name)

@@ -60,10 +60,25 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
-        public static bool supportsImageEffects { get { return true; } }
-        public static int graphicsMemorySize { get { return 512; } }
-        public static int graphicsPixelFillrate { get { return 4000; } }
-        public static int graphicsShaderLevel { get { return 30; } }
-        public static int processorCount { get { return 4; } }
+        public static bool supportsImageEffects { get; set; }
+        public static int graphicsMemorySize { get; set; }
+        public static int graphicsPixelFillrate { get; set; }
+        public static int graphicsShaderLevel { get; set; }
+        public static int processorCount { get; set; }
+
+        static SystemInfo()
+        {
+            Reset();
+        }
+
+        // The machine's figures as this stand-in reports them; tests set others.
+        internal static void Reset()
+        {
+            supportsImageEffects = true;
+            graphicsMemorySize = 512;
+            graphicsPixelFillrate = 4000;
+            graphicsShaderLevel = 30;
+            processorCount = 4;
+        }
     }
 }
