@@ -161,6 +161,7 @@ static partial class LevelParts
         box.size = new Vector3(800, 2, 800);
         box.center = new Vector3(0, -1, 0);
         Look(ground, new Color(0.4f, 0.5f, 0.3f, 1));
+        ground.AddComponent<Terrain>();
         string[] sides = { "North", "South", "East", "West" };
         for (int i = 0; i < 4; i++)
         {

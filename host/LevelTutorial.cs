@@ -49,9 +49,11 @@ static partial class LevelParts
         var block = TriggerBox("DestinationBlock", null, At(0, -120), new Vector3(20, 20, 20));
         Look(block, Color.green);
         var blockScript = block.AddComponent<HowToPlay_Four_EnterBlockScript>();
+        // The steps place the arrow; its child bobs in local space (HowToPlay_Arrow_moveScript), so it stays over its mark.
         var arrow = Kit.Obj("Arrow", null, new Vector3(0, 13, -120));
-        Look(arrow, Color.yellow);
-        arrow.AddComponent<HowToPlay_Arrow_moveScript>();
+        var bob = Kit.Obj("Bob", arrow.transform);
+        Look(bob, Color.yellow);
+        bob.AddComponent<HowToPlay_Arrow_moveScript>();
         // Step 7's health pack: the block script that ends step 7 and opens step 8's prompt (the blood-block script
         // moves on without end_Seven_Step, and step 8's prompt then never opens).
         var bloodBlock = Pickup<HPBag>("BloodBlock", At(0, -60), 0);
@@ -103,7 +105,9 @@ static partial class LevelParts
         h.eleven_step_enemy = new[] { b.enemies["CloseSoldier"].transform, b.enemies["CloseSoldier"].transform };
         h.eleven_step_enemyPosition = Points("EnemyPoint12", At(-8, 70), At(8, 90));
         h.eleven_step_npcPrompt = Hide(NpcPrompt("Prompt12", ui, "578"));
-        h.eleven_step_SP = Hide(Kit.Sprite("BulletTimeArrow", ui, "arrowBulletTime").transform);
+        // The bullet time arrow sits under the E hint, which step 12 hides on E and at its end.
+        h.E = Kit.Sprite("E", ui, "keyE").gameObject;
+        h.eleven_step_SP = Hide(Kit.Sprite("BulletTimeArrow", h.E.transform, "arrowBulletTime").transform);
         h.twelve_step_enemy = new[] { b.enemies["GunSoldier"].transform, b.enemies["GunSoldier"].transform };
         h.twelve_step_enemyPosition = Points("EnemyPoint13", At(-6, 150), At(6, 150));
         h.twelve_step_npcPrompt = Hide(NpcPrompt("Prompt13", ui, "579"));
@@ -116,7 +120,6 @@ static partial class LevelParts
         h.GrenadeNum = b.hud.grenadeNum.transform.parent.gameObject;
         h.NewGrenadeNumIcon = infiniteGrenades;
         h._ESC = Kit.Sprite("Esc", ui, "keyEsc").gameObject;
-        h.E = Kit.Sprite("E", ui, "keyE").gameObject;
 
         oneOk.howToPlayInSceneScript = h;
         nextOk.howToPlayInSceneScript = h;

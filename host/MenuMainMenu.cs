@@ -212,8 +212,10 @@ public static partial class Scenes
         MenuParts.Label("Text", missionWindow.transform, "53", 0, 80);
         var missionIcon = MenuParts.Sprite("MissionIcon", missionWindow.transform, "missionIcon", -200, 80);
         missionIcon.gameObject.AddComponent<BoxCollider>();
-        missionIcon.gameObject.AddComponent<SelectLevel_Mission_missionIconScript>().missionIntroduce =
-            MenuParts.Label("Introduce", missionIcon.transform, "53", 0, -40).transform;
+        // The hover text sits outside the window, which MissionScript turns on whole every frame.
+        var missionIntroduce = MenuParts.Label("MissionIntroduce", root, "53", -200, 40).gameObject;
+        missionIntroduce.active = false;
+        missionIcon.gameObject.AddComponent<SelectLevel_Mission_missionIconScript>().missionIntroduce = missionIntroduce.transform;
         var mission = Kit.Add<MissionScript>("MissionScript");
         mission.missionWindow = missionWindow;
 
@@ -240,7 +242,8 @@ public static partial class Scenes
             // The description keys are those of the notices (540 + notice index) that the levels show too.
             int notice = i == 0 ? 0 : i == 1 ? 12 : i <= 12 ? i - 1 : i == 13 ? 13 : i;
             tileScript.introduce_string = (540 + notice).ToString();
-            tileScript.money = id == "2" || id == "14" ? 0 : 500 + 250 * (i % 4);
+            // Own every weapon and every character pay fixed sums (AchievementScript); the others their price.
+            tileScript.money = id == "2" ? 10000 : id == "14" ? 1000 : 500 + 250 * (i % 4);
             tileScript._name = achievementName;
             tileScript._introduce = achievementIntroduce;
             tileScript._money = achievementMoney;

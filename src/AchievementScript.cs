@@ -144,6 +144,9 @@ public class AchievementScript : MonoBehaviour {
 				
 				int tmp = (int)aniQueue.Dequeue();
 				achievementUI.NoticeAppear(tmp);
+				// AchievementUI looks the reward up by notice index, as the levels number them; the
+				// menu's popups 0 to 2 show what they paid instead.
+				achievementUI.reward.text = "+" + (tmp == 0 ? 10000 : tmp == 1 ? 1000 : UIDatabaseScript.getAchievementPrice("3"));
 			}
 			
 		}

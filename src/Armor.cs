@@ -26,8 +26,7 @@ public class Armor : Enemy {
 
     protected override void Start()
     {
-        // Does not call base.Start, so curHP, intervalTimer and the drop item from Enemy are never
-        // set up here.
+        base.Start();
         SetupAimations();
         orginRotateSpeed = rotateSpeed;
     }
@@ -89,14 +88,19 @@ public class Armor : Enemy {
 
     public override void Attacked(BulletDamage bd)
     {
-        HP -= bd.damage;
+        curHP -= bd.damage;
 
-        // HP itself is reduced here, not curHP, and death needs it to drop below zero, so exactly
-        // 0 survives.
-        if (HP < 0)
+        // Death needs curHP to drop below zero, so exactly 0 survives.
+        if (curHP < 0)
         {
             Dead();
         }
+    }
+
+    // Blasts and melee hurt it as bullets do.
+    public override void Attacked(float damage, string name = "")
+    {
+        Attacked(new BulletDamage(name, transform.position, damage, transform.position));
     }
 
     protected override void Dead()

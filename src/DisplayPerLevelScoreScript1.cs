@@ -9,7 +9,6 @@ public class DisplayPerLevelScoreScript1 : MonoBehaviour
     UILabel uiLabel;
     SelectWaveScript selectWaveScript;
     string lastStr;
-    string title;
     void Awake()
     {
         uiLabel = this.gameObject.GetComponent<UILabel>();
@@ -17,21 +16,21 @@ public class DisplayPerLevelScoreScript1 : MonoBehaviour
     }
     void UpdateHighScore(string str1)
     {
-        // A text this method did not write is the localized title; the score of the level shown is
-        // appended to it anew each time, so it follows the level arrows.
-        if (lastStr != uiLabel.text)
+        // Skips the update while the label still holds the text this method last wrote. Once
+        // localization rewrites the text, the score is appended again.
+        if (lastStr == uiLabel.text)
         {
-            title = uiLabel.text;
+            return ;
         }
         string temp;
         // The separator is added only if the text lacks a colon.
-        if(title.Contains(":"))
+        if(uiLabel.text.Contains(":"))
         {
-            temp = title + " " + str1;
+            temp = uiLabel.text + " " + str1;
         }
         else
         {
-            temp = title + " : " + str1;
+            temp = uiLabel.text + " : " + str1;
         }
         uiLabel.text = temp;
         lastStr = temp;

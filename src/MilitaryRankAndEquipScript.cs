@@ -428,6 +428,9 @@ public class MilitaryRankAndEquipScript : MonoBehaviour {
 			viceEquipFence_judge = false;
 
 		handEquip = UIDatabaseScript.getHandEquip();
+
+		// The model and the weapons in its hand are found now, so the equip bars work before the store opens.
+		replaceCharacter(characterId);
 	}
 
 	void Awake(){

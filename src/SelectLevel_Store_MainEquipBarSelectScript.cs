@@ -25,6 +25,8 @@ public class SelectLevel_Store_MainEquipBarSelectScript : MonoBehaviour
     {
         // Passes the currently equipped main weapon id.
         button.selectLevel_Store_ClickMainEquipBar(UIDatabaseScript.getCurrectEquipId());
+        // The swap button beside the bars shows the weapon of the bar now chosen.
+        SelectLevel_EquipReplacecript.setReplaceJudge(true);
     }
 
     private void LateUpdate ()

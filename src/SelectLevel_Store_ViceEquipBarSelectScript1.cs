@@ -25,6 +25,8 @@ public class SelectLevel_Store_ViceEquipBarSelectScript1 : MonoBehaviour
     {
         // Passes the currently equipped vice weapon id.
         button.selectLevel_Store_ClickViceEquipBar(UIDatabaseScript.getCurrentViceEquipId());
+        // The swap button beside the bars shows the weapon of the bar now chosen.
+        SelectLevel_EquipReplacecript.setReplaceJudge(true);
     }
 
     private void LateUpdate ()
