@@ -9,6 +9,7 @@ public class DisplayPerLevelScoreScript1 : MonoBehaviour
     UILabel uiLabel;
     SelectWaveScript selectWaveScript;
     string lastStr;
+    string title;
     void Awake()
     {
         uiLabel = this.gameObject.GetComponent<UILabel>();
@@ -16,21 +17,21 @@ public class DisplayPerLevelScoreScript1 : MonoBehaviour
     }
     void UpdateHighScore(string str1)
     {
-        // Skips the update while the label still holds the text this method last wrote. Once
-        // localization rewrites the text, the score is appended again.
-        if (lastStr == uiLabel.text)
+        // A text this method did not write is the localized title; the score of the level shown is
+        // appended to it anew each time, so it follows the level arrows.
+        if (lastStr != uiLabel.text)
         {
-            return ;
+            title = uiLabel.text;
         }
         string temp;
         // The separator is added only if the text lacks a colon.
-        if(uiLabel.text.Contains(":"))
+        if(title.Contains(":"))
         {
-            temp = uiLabel.text + " " + str1;
+            temp = title + " " + str1;
         }
         else
         {
-            temp = uiLabel.text + " : " + str1;
+            temp = title + " : " + str1;
         }
         uiLabel.text = temp;
         lastStr = temp;

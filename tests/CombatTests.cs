@@ -1,4 +1,6 @@
-// Combat in the host's levels, on typed keys and mouse: the player, weapons, enemies, pickups, explosives, bullet time.
+// Combat in the host's levels on typed keys and mouse: the player, weapons, enemies, pickups, explosives, bullet time.
+// The levels of waves (Map(7), Map(8)) serve as arenas: their WaveManager is held back and a test places the level's
+// own enemy prefabs as a spawner does.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -13,7 +15,7 @@ public class CombatTests : GameTest
     Player player;
 
     // A saved game as the menus leave it (StartMenu's first-run defaults, `save` on top, MainMenu's store reading the
-    // saved upgrades), then the level with its opening hint put away by Space.
+    // saved upgrades), then the level, its opening hint put away with Space.
     Player Play(string map, Action save = null)
     {
         Load("StartMenu");
@@ -21,7 +23,6 @@ public class CombatTests : GameTest
         if (save != null) save();
         Load("MainMenu");
         Load(map, 0.2f);
-        // A level of waves stays empty (an arena) but for the enemies a test places itself.
         var waves = GameObject.Find("WaveManager");
         if (waves != null) waves.GetComponent<WaveManager>().enabled = false;
         Type("key Space", "wait 0.5");
@@ -31,16 +32,22 @@ public class CombatTests : GameTest
 
     Vector3 At => player.transform.position;
 
-    // One of the level's enemy prefabs, placed on the ground as a spawner places it.
-    T Spawn<T>(string name, Vector3 at) where T : Enemy
+    T Spawn<T>(string name, float ahead, float right = 0) where T : Enemy
     {
         var prefab = Find<WaveManager>("WaveManager").waves.SelectMany(w => w.waveEnemy).First(e => e.enermyPrefab.name == name).enermyPrefab;
-        var enemy = ((GameObject)UnityEngine.Object.Instantiate(prefab, at, Quaternion.identity)).GetComponent<T>();
+        var enemy = ((GameObject)UnityEngine.Object.Instantiate(prefab, At + new Vector3(right, 0, ahead), Quaternion.identity)).GetComponent<T>();
         MessageCenter.Instance().EnemyBirth(enemy);
         return enemy;
     }
 
-    // Turns the view as the mouse does: the host's "mouse X Y" from where the pointer is.
+    // A copy of the level's oil barrel, `ahead` of the player.
+    Explosive Barrel(float ahead, float right = 0)
+    {
+        var barrel = GameObject.Find("OilBarrel");
+        return ((GameObject)UnityEngine.Object.Instantiate(barrel, At + new Vector3(right, 0, ahead), Quaternion.identity)).GetComponent<Explosive>();
+    }
+
+    // The host's "mouse X Y", moved from where the pointer is.
     void Look(float dx, float dy)
     {
         var m = Input.mousePosition;
@@ -49,173 +56,145 @@ public class CombatTests : GameTest
 
     static float Hp(Character c) => c.GetCurHpRatio();
 
-    void Dump(string at)
+    float Lost => (1 - Hp(player)) * player.HP;
+
+    static string Label(string path) => Find<UILabel>("InGameUI/Camera/Anchor/InGame/" + path).text;
+
+    static int Count<T>() => UnityEngine.Object.FindObjectsOfType(typeof(T)).Length;
+
+    void NoErrors()
     {
-        o.WriteLine("-- " + at + " t=" + Time.time + " p=" + At + " hp=" + Hp(player) + " aim=" + ShooterGameCamera.aimTarget.position + " lock=" + Camera.main.GetComponent<ShooterGameCamera>().IsLockTarget() + " n=" + MessageCenter.Instance().GetCurEnemyNum() + " w=" + player.GetCurrentWeaponName() + " hs=" + UIDatabaseScript.GetHeadShotNum() + " kills=" + UIDatabaseScript.GetEnemyKilledNum() + " marks=" + UnityEngine.Object.FindObjectsOfType(typeof(BulletMarks)).Length);
-        foreach (Enemy e in UnityEngine.Object.FindObjectsOfType(typeof(Enemy)))
-            o.WriteLine("   " + e.name + " " + e.transform.position + " hp=" + Hp(e) + " dead=" + e.IsDead());
+        foreach (var l in Errors()) o.WriteLine(l);
+        Assert.Empty(Errors());
     }
 
     [Fact]
     public void WasdMovesThePlayerAlongTheCameraAtTheSavedSpeedOnTheGround()
     {
         Play("Map(2)", () => PlayerPrefs.SetFloat("toolkitAttributemoveSpeed", 40));
-        o.WriteLine("at " + At + " yaw " + Camera.main.transform.eulerAngles);
-        for (int i = 0; i < 10; i++) Type("mouse " + (600 + 10 * i) + " 400");
-        float yaw = Camera.main.transform.eulerAngles.y;
-        o.WriteLine("at " + At + " yaw " + yaw);
+        for (int i = 0; i < 10; i++) Look(10, 0);
+        var cam = Camera.main.transform;
+        Assert.Equal(32f, cam.eulerAngles.y, 1);
         Type("hold W", "wait 1");
         var from = At;
         Type("wait 1");
         var step = At - from;
-        o.WriteLine("W " + step + " " + step.magnitude + " dir " + Math.Atan2(step.x, step.z) * 180 / Math.PI);
-        Type("release W", "wait 1", "hold D", "wait 1");
+        Type("release W");
+        Assert.InRange(step.magnitude, 39.5f, 40.5f);
+        Assert.InRange(Vector3.Angle(step, cam.forward), 0f, 1f);
+
+        // Sideways (and backwards) at 73 % of the speed.
+        Type("wait 1", "hold D", "wait 1");
         from = At;
-        Type("wait 1", "release D");
+        Type("wait 1");
         step = At - from;
-        o.WriteLine("D " + step + " " + step.magnitude + " dir " + Math.Atan2(step.x, step.z) * 180 / Math.PI);
+        Type("release D");
+        Assert.InRange(step.magnitude, 0.73f * 40 - 0.5f, 0.73f * 40 + 0.5f);
+        Assert.InRange(Vector3.Angle(step, cam.right), 0f, 1f);
+
+        // Gravity brings the player back down onto the ground.
+        Assert.Equal(0f, At.y, 1);
         player.transform.position += Vector3.up * 30;
         Type("wait 1");
-        o.WriteLine("fell " + At);
-        foreach (var l in Logs.Where(l => l != "True" && l != "False").Take(40)) o.WriteLine(l);
+        Assert.Equal(0f, At.y, 1);
+        NoErrors();
     }
 
     [Fact]
-    public void MouseAimsTheCameraAndThePlayerFiringNarrowsTheViewAndTheAwpZooms()
+    public void MouseAimsCameraAndPlayerFiringNarrowsTheViewAndTheAwpZooms()
     {
         Play("Map(2)", () => PlayerPrefs.SetString("currentViceEquipId", "AWP"));
         var cam = Camera.main;
-        var scg = cam.GetComponent<ShooterGameCamera>();
-        o.WriteLine("cam " + cam.transform.eulerAngles + " p " + player.transform.eulerAngles + " aim " + ShooterGameCamera.aimTarget.position + " lock " + scg.IsLockTarget() + " fov " + cam.fieldOfView);
+        var view = cam.GetComponent<ShooterGameCamera>();
         Type("wait 1");
-        o.WriteLine("cam " + cam.transform.eulerAngles + " p " + player.transform.eulerAngles + " aim " + ShooterGameCamera.aimTarget.position + " lock " + scg.IsLockTarget() + " fov " + cam.fieldOfView);
-        for (int i = 0; i < 10; i++) Type("mouse " + (600 + 10 * i) + " " + (400 + 5 * i));
-        o.WriteLine("cam " + cam.transform.eulerAngles + " p " + player.transform.eulerAngles + " aim " + ShooterGameCamera.aimTarget.position + " lock " + scg.IsLockTarget() + " fov " + cam.fieldOfView);
+        Assert.True(view.IsLockTarget());   // the column's first soldier, straight ahead: the reticle turns red
+        for (int i = 0; i < 10; i++) Look(10, 5);
+        Assert.Equal(32f, cam.transform.eulerAngles.y, 1);
+        Assert.Equal(360f - 32f, cam.transform.eulerAngles.x, 1);
+        Assert.Equal(42f, player.transform.eulerAngles.y, 1);
+        Assert.InRange(Vector3.Angle(ShooterGameCamera.aimTarget.position - cam.transform.position, cam.transform.forward), 0f, 0.5f);
+        Assert.False(view.IsLockTarget());
+
+        Assert.Equal(70f, cam.fieldOfView);
         Type("hold Mouse0", "wait 0.3");
-        o.WriteLine("firing fov " + cam.fieldOfView);
+        Assert.Equal(50f, cam.fieldOfView);
         Type("release Mouse0", "wait 1");
-        o.WriteLine("1s fov " + cam.fieldOfView);
+        Assert.Equal(50f, cam.fieldOfView);
         Type("wait 3");
-        o.WriteLine("4s fov " + cam.fieldOfView);
+        Assert.Equal(70f, cam.fieldOfView);
+
         Type("key Q", "key Mouse1", "wait 0.5");
-        o.WriteLine("zoom " + player.GetCurrentWeaponName() + " fov " + cam.fieldOfView + " awp " + scg.AWPAim.enabled);
+        Assert.Equal("AWP(Clone)", player.GetCurrentWeaponName());
+        Assert.Equal(18f, cam.fieldOfView);
+        Assert.True(view.AWPAim.enabled);
         Type("key Mouse1", "wait 0.5");
-        o.WriteLine("unzoom fov " + cam.fieldOfView + " awp " + scg.AWPAim.enabled);
-        foreach (var l in Logs.Where(l => l != "True" && l != "False").Take(40)) o.WriteLine(l);
+        Assert.Equal(70f, cam.fieldOfView);
+        Assert.False(view.AWPAim.enabled);
+        NoErrors();
     }
 
     [Fact]
     public void GunBulletsHurtByAttackPlusSavedAttackDoubleOnTheHeadAndMarkWhatTheyMiss()
     {
         Play("Map(7)", () => { PlayerPrefs.SetFloat("toolkitAttributeAtk", 10); PlayerPrefs.SetFloat("AttackMP9", 30); });
-        var gunner = Spawn<GunSoldier>("GunSoldier", At + new Vector3(0, 0, 26));
-        var barrel = GameObject.Find("OilBarrel");
-        barrel = (GameObject)UnityEngine.Object.Instantiate(barrel, At + new Vector3(0, 0, 60), Quaternion.identity);
-        Type("wait 0.5");
-        Dump("spawned");
+        int headShots = UIDatabaseScript.GetHeadShotNum();
+        var gunner = Spawn<GunSoldier>("GunSoldier", 26);
+        var barrel = Barrel(60);
+        Type("wait 0.5", "key Mouse0", "wait 0.5");
+        Assert.Equal(0.6f, Hp(gunner), 3);   // 100 - (30 + 10), through the ray cast of the flying bullet
+
+        Look(0, 1);
         Type("key Mouse0", "wait 0.5");
-        Dump("body");
-        Type("mouse 0 1", "wait 0.2");
-        Dump("up");
+        Assert.True(gunner.IsDead());       // 60 - 2 * 40
+        Assert.Equal(headShots + 1, UIDatabaseScript.GetHeadShotNum());
+
+        // Lower, past where the body lay: the barrel takes the bullet, then the ground; each keeps a mark.
+        Type("wait 6");
+        Look(0, -1);
+        Look(0, -1);
+        o.WriteLine("aim " + ShooterGameCamera.aimTarget.position + " cam " + Camera.main.transform.eulerAngles + " barrel " + barrel.transform.position + " p " + At);
         Type("key Mouse0", "wait 0.5");
-        Dump("head");
-        Type("mouse 0 0", "mouse 0 -1", "wait 6", "key Mouse0", "wait 0.5");
-        Dump("barrel");
-        o.WriteLine("barrel " + barrel.renderer.enabled + " " + barrel.collider.enabled);
-        Type("mouse 0 -2", "mouse 0 -4", "key Mouse0", "wait 0.5");
-        Dump("down");
-        foreach (var l in Logs.Where(l => l != "True" && l != "False").Take(40)) o.WriteLine(l);
+        o.WriteLine("aim " + ShooterGameCamera.aimTarget.position + " cam " + Camera.main.transform.eulerAngles + " marks " + Count<BulletMarks>());
+        Assert.False(barrel.renderer.enabled);
+        Look(0, -2);
+        Type("key Mouse0", "wait 0.5");
+        var marks = UnityEngine.Object.FindObjectsOfType(typeof(BulletMarks)).Select(m => ((BulletMarks)m).transform.parent.name);
+        Assert.Equal(new[] { "OilBarrel(Clone)", "Ground" }, marks.OrderByDescending(n => n));
+        NoErrors();
     }
 
     [Fact]
-    public void GatlingRocketAndBladeHitAsTheirKindsDo()
+    public void GatlingSpraysFromItsBarrelsAndARocketBlastHurtsAllAround()
     {
         Play("Map(7)", () => { PlayerPrefs.SetString("currentEquip", "Gatling"); PlayerPrefs.SetString("currentViceEquipId", "RGP"); });
-        var a = Spawn<CloseSoldier>("CloseSoldier", At + new Vector3(0, 0, 90));
-        Type("wait 0.2");
-        var gat = player.GetComponentInChildren<HeavyGun>();
-        o.WriteLine("gat atk " + gat.attackForce + " " + gat.GetBulletNum());
+        int gatlingKills = UIDatabaseScript.GetM134KillEnemyNum(), rocketKills = UIDatabaseScript.GetRPGKillEnemyNum();
+        var soldier = Spawn<CloseSoldier>("CloseSoldier", 90);
         Type("hold Mouse0", "wait 0.2");
-        o.WriteLine("bullets " + string.Join(" ", UnityEngine.Object.FindObjectsOfType(typeof(Bullet)).Select(b => ((Bullet)b).transform.position.x.ToString("0.0"))));
+        var muzzles = UnityEngine.Object.FindObjectsOfType(typeof(Bullet)).Select(b => Math.Round(((Bullet)b).transform.position.x, 1)).Distinct();
+        Assert.True(muzzles.Count() >= 3);
         Type("wait 0.5", "release Mouse0", "wait 0.5");
-        o.WriteLine("gat " + gat.GetBulletNum());
-        Dump("gatling");
-        Type("wait 6");
-        var b1 = Spawn<CloseSoldier>("CloseSoldier", At + new Vector3(0, 0, 100));
-        var b2 = Spawn<GunSoldier>("GunSoldier", At + new Vector3(12, 0, 100));
-        Type("key Q", "wait 0.3");
-        var rl = player.GetComponentInChildren<RocketLauncher>();
-        o.WriteLine("rl atk " + rl.attackForce + " " + rl.GetBulletNum());
-        Type("key Mouse0", "wait 0.1");
-        var shake = Camera.main.GetComponent<CameraShake>();
-        Dump("fired");
-        Type("wait 0.8");
-        o.WriteLine("shake " + Camera.main.transform.position);
-        Type("wait 0.2");
-        Dump("rocket");
-        o.WriteLine("rl " + rl.GetBulletNum() + " reload " + player.changeBullet);
-        Type("wait 2");
-        o.WriteLine("rl " + rl.GetBulletNum() + " reload " + player.changeBullet);
-        foreach (var l in Logs.Where(l => l != "True" && l != "False").Take(40)) o.WriteLine(l);
-    }
+        Assert.Equal("87", Label("Ammo/BulletNum"));
+        Assert.True(soldier.IsDead());
+        Assert.Equal(gatlingKills + 1, UIDatabaseScript.GetM134KillEnemyNum());
 
-    string Label(string path) => Find<UILabel>("InGameUI/Camera/Anchor/InGame/" + path).text;
-
-    [Fact]
-    public void RReloadsQSwitchesAndSpaceThrowsACountedGrenade()
-    {
-        Play("Map(7)");
-        var enemy = Spawn<CloseSoldier>("CloseSoldier", At + new Vector3(0, 0, 110));
-        Type("key Mouse0", "wait 0.2", "key Mouse0", "wait 0.2");
-        o.WriteLine("ammo " + Label("Ammo/BulletNum"));
-        Type("key R", "wait 0.5");
-        o.WriteLine("reloading " + player.changeBullet + " " + Label("Ammo/BulletNum"));
-        Type("wait 1.1");
-        o.WriteLine("reloaded " + player.changeBullet + " " + Label("Ammo/BulletNum"));
-        Type("hold Mouse0", "wait 3.5", "release Mouse0");
-        o.WriteLine("empty " + player.changeBullet + " " + Label("Ammo/BulletNum"));
-        Type("wait 1.6");
-        o.WriteLine("refilled " + player.changeBullet + " " + Label("Ammo/BulletNum"));
-        Type("key Q", "wait 0.1");
-        o.WriteLine("switched " + player.GetCurrentWeaponName() + " " + Label("Ammo/BulletNum") + " inf " + GameObject.Find("InGameUI/Camera/Anchor/InGame/Ammo/Infinite"));
-        var target = Spawn<GunSoldier>("GunSoldier", At + new Vector3(0, 0, 32));
-        Dump("before");
-        Type("key Space", "wait 0.2");
-        o.WriteLine("grenade " + Label("Grenade/GrenadeNum") + " saved " + PlayerPrefs.GetInt("toolkits_grenades") + " used " + UIDatabaseScript.GetGrenadeUsedNum() + " g " + UnityEngine.Object.FindObjectsOfType(typeof(GrenadeParabolaPlayer)).Length);
-        for (int i = 0; i < 8; i++) { Type("wait 0.25"); var g = UnityEngine.Object.FindObjectOfType(typeof(GrenadeParabolaPlayer)) as GrenadeParabolaPlayer; o.WriteLine("g " + (g == null ? "-" : g.transform.position.ToString()) + " w " + player.GetCurrentWeaponName()); }
-        Dump("after");
-        o.WriteLine("grenade " + Label("Grenade/GrenadeNum") + " saved " + PlayerPrefs.GetInt("toolkits_grenades") + " used " + UIDatabaseScript.GetGrenadeUsedNum() + " g " + UnityEngine.Object.FindObjectsOfType(typeof(GrenadeParabolaPlayer)).Length);
-        foreach (var l in Logs.Where(l => l != "True" && l != "False").Take(40)) o.WriteLine(l);
-    }
-
-    [Fact]
-    public void EachEnemyTypeAttacksItsOwnWay()
-    {
-        Play("Map(7)");
-        var hp0 = Hp(player) * player.HP;
-        var g = Spawn<GunSoldier>("GunSoldier", At + new Vector3(0, 0, 50));
-        for (int i = 0; i < 16; i++) { Type("wait 0.25"); o.WriteLine(Time.time + " hp " + Hp(player) * player.HP + " bullets " + UnityEngine.Object.FindObjectsOfType(typeof(Bullet)).Length + " g " + g.transform.position); }
-        UnityEngine.Object.Destroy(g.gameObject); MessageCenter.Instance().ClearBody(g);
-        foreach (var name in new[] { "CloseSoldier", "Axeman", "GrenadeSoldier", "BlewMan" })
+        Type("wait 6", "key Q", "wait 0.3");
+        var a = Spawn<CloseSoldier>("CloseSoldier", 100);
+        var b = Spawn<GunSoldier>("GunSoldier", 100, 12);
+        Type("key Mouse0");
+        var cam = Camera.main.transform;
+        float shake = 0;
+        for (int i = 0; i < 60; i++)
         {
-            var e = Spawn<Enemy>(name, At + new Vector3(0, 0, 60));
-            for (int i = 0; i < 12; i++) { Type("wait 0.25"); o.WriteLine(name + " " + Time.time + " hp " + Hp(player) * player.HP + " at " + (e == null ? "gone" : e.transform.position.ToString())); }
-            if (e != null) { UnityEngine.Object.Destroy(e.gameObject); MessageCenter.Instance().ClearBody(e); }
+            Type("wait 0.02");
+            var r = UnityEngine.Object.FindObjectOfType(typeof(Rocket)) as Rocket;
+            o.WriteLine(Time.time + " cam " + cam.position + " " + player.GetCurrentWeaponName() + " " + (r == null ? "-" : r.transform.position + " " + r.transform.forward) + " a " + a.transform.position + " aim " + ShooterGameCamera.aimTarget.position);
+            shake = Math.Max(shake, (cam.position - (At + new Vector3(1, 9, -14))).magnitude);
         }
-        foreach (var l in Logs.Where(l => l != "True" && l != "False").Take(40)) o.WriteLine(l);
-    }
-
-    [Fact]
-    public void ArmorAndTank()
-    {
-        Play("Map(8)", () => PlayerPrefs.SetString("currentViceEquipId", "RGP"));
-        var tank = Spawn<Tank>("Tank", At + new Vector3(0, 0, 60));
-        var bar = GameObject.Find("InGameUI/Camera/Anchor/InGame/EnemyHP");
-        for (int i = 0; i < 8; i++) { Type("wait 0.5"); o.WriteLine(Time.time + " tank " + tank.transform.position + " hp " + Hp(tank) + " fire " + tank.animation["fire"].enabled + " bar " + (GameObject.Find("InGameUI/Camera/Anchor/InGame/EnemyHP/Bar") != null) + " p " + Hp(player)); }
-        Type("key Q", "wait 0.3", "key Mouse0", "wait 0.5");
-        o.WriteLine(Time.time + " tank hp " + Hp(tank) + " bar " + (GameObject.Find("InGameUI/Camera/Anchor/InGame/EnemyHP/Bar") != null));
-        Type("key Q", "hold Mouse0", "wait 4", "release Mouse0", "wait 0.5");
-        o.WriteLine(Time.time + " tank " + (tank == null) + " n " + MessageCenter.Instance().GetCurEnemyNum() + " kills " + UIDatabaseScript.GetEnemyKilledNum());
-        foreach (var l in Logs.Where(l => l != "True" && l != "False").Take(40)) o.WriteLine(l);
+        Assert.InRange(shake, 0.01f, 0.3f);
+        Assert.Equal(At + new Vector3(1, 9, -14), cam.position);
+        Assert.Equal(-30f / 120, Hp(a), 3);  // both take the rocket's 150
+        Assert.Equal(-50f / 100, Hp(b), 3);
+        Assert.Equal(rocketKills + 2, UIDatabaseScript.GetRPGKillEnemyNum());
+        NoErrors();
     }
 }
