@@ -185,6 +185,10 @@ public class AchievementManager
 			// appear and pay out in a later scene.
 			if (index == 3 && Application.loadedLevelName == "MainMenu")
 				return;
+			// The rewards are stored by MainMenu's achievement screen; before a first visit there
+			// (a first run straight from the tutorial) the notice waits unmarked for a later count.
+			if (!PlayerPrefs.HasKey("Achievement_id_" + index))
+				return;
 			// It is marked as shown before the reward is paid, so any call made during the payout
 			// finds it already shown.
 			UIDatabaseScript.NoticeAppear(index);

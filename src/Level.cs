@@ -149,6 +149,14 @@ public class Level : MonoBehaviour
 
     public void LevelFailed()
     {
+        // The level fails once: after a time-up "death" (KillEnemyInTime) the enemies can still
+        // kill the player, which must not start the loss camera and screen over again.
+        if (levelComplete)
+        {
+            return;
+        }
+        levelComplete = true;
+
         if (loseSource != null)
         {
             loseSource.Play();

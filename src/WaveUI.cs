@@ -2,8 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The banner at the start of a wave. After lifeTime seconds of scaled time it asks MessageCenter
-/// to start the next wave.
+/// The banner after a wave is cleared ("Wave 1 cleared"). After lifeTime seconds of scaled time it
+/// asks MessageCenter to start the next wave.
 /// </summary>
 public class WaveUI : MonoBehaviour
 {

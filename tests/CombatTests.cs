@@ -10,7 +10,16 @@ using Xunit.Abstractions;
 public class CombatTests : GameTest
 {
     readonly ITestOutputHelper o;
-    public CombatTests(ITestOutputHelper o) { this.o = o; }
+    // A fresh MessageCenter and GameInput as in a new run (an earlier test's would still list its enemies), and no
+    // attack bonus left over from an earlier game.
+    public CombatTests(ITestOutputHelper o)
+    {
+        this.o = o;
+        var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+        typeof(MessageCenter).GetField("m_intance", flags).SetValue(null, null);
+        typeof(GameInput).GetField("m_instance", flags).SetValue(null, null);
+        Player.baseAttack = 0;
+    }
 
     Player player;
 
@@ -154,7 +163,8 @@ public class CombatTests : GameTest
         Look(0, -1);
         o.WriteLine("aim " + ShooterGameCamera.aimTarget.position + " cam " + Camera.main.transform.eulerAngles + " barrel " + barrel.transform.position + " p " + At);
         Type("key Mouse0", "wait 0.5");
-        o.WriteLine("aim " + ShooterGameCamera.aimTarget.position + " cam " + Camera.main.transform.eulerAngles + " marks " + Count<BulletMarks>());
+        o.WriteLine("aim " + ShooterGameCamera.aimTarget.position + " cam " + Camera.main.transform.eulerAngles + " marks " + Count<BulletMarks>() + " parent " + ((BulletMarks)UnityEngine.Object.FindObjectOfType(typeof(BulletMarks))).transform.parent.name + " hp " + typeof(Explosive).GetField("curHP", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(barrel) + " explos " + Count<Explosive>());
+        foreach (var l in Logs.Where(l => l != "True" && l != "False").Take(40)) o.WriteLine(l);
         Assert.False(barrel.renderer.enabled);
         Look(0, -2);
         Type("key Mouse0", "wait 0.5");
@@ -195,6 +205,79 @@ public class CombatTests : GameTest
         Assert.Equal(-30f / 120, Hp(a), 3);  // both take the rocket's 150
         Assert.Equal(-50f / 100, Hp(b), 3);
         Assert.Equal(rocketKills + 2, UIDatabaseScript.GetRPGKillEnemyNum());
+        NoErrors();
+    }
+
+    [Fact]
+    public void RReloadsQSwitchesAndSpaceThrowsACountedSavedGrenade()
+    {
+        Play("Map(7)");
+        Type("key Mouse0", "wait 0.2", "key Mouse0", "wait 0.2");
+        Assert.Equal("28", Label("Ammo/BulletNum"));
+        Type("key R", "wait 0.5");
+        Assert.True(player.changeBullet);
+        Assert.Equal("28", Label("Ammo/BulletNum"));
+        Type("wait 1.1");
+        Assert.Equal("30", Label("Ammo/BulletNum"));
+
+        // An empty magazine reloads by itself.
+        Type("hold Mouse0", "wait 3.5", "release Mouse0");
+        Assert.Equal("0", Label("Ammo/BulletNum"));
+        Assert.True(player.changeBullet);
+        Type("wait 1.6");
+        Assert.Equal("30", Label("Ammo/BulletNum"));
+
+        Type("key Q", "wait 0.1");
+        Assert.Equal("HandGun(Clone)", player.GetCurrentWeaponName());
+        Assert.NotNull(GameObject.Find("InGameUI/Camera/Anchor/InGame/WeaponEquiped/HandGun"));
+        Assert.Null(GameObject.Find("InGameUI/Camera/Anchor/InGame/WeaponEquiped/MP9"));
+
+        // The throw clip's events release the grenade and give the gun back; the blast kills the gunner it lands on.
+        int used = UIDatabaseScript.GetGrenadeUsedNum();
+        var gunner = Spawn<GunSoldier>("GunSoldier", 32);
+        Type("key Space", "wait 0.3");
+        Assert.Equal(0, Count<GrenadeParabolaPlayer>());
+        Type("wait 0.2");
+        Assert.Equal(1, Count<GrenadeParabolaPlayer>());
+        Assert.Equal("4", Label("Grenade/GrenadeNum"));
+        Assert.Equal(4, PlayerPrefs.GetInt("toolkits_grenades"));
+        Assert.Equal(used + 1, UIDatabaseScript.GetGrenadeUsedNum());
+        Type("wait 1.5");
+        Assert.True(gunner.IsDead());
+        Assert.Equal("HandGun(Clone)", player.GetCurrentWeaponName());
+        Assert.True(player.GetComponentInChildren<Gun>().gameObject.active);
+        NoErrors();
+    }
+
+    [Fact]
+    public void EnemiesPatrolWakeWhenHitOrOnSightAndCloseInThroughTheirAgents()
+    {
+        // Map(3)'s patrolling gunner walks its route, far from the player, and waits at each point.
+        Play("Map(3)");
+        var patrol = (GunSoldier)UnityEngine.Object.FindObjectOfType(typeof(GunSoldier));
+        Type("wait 7");
+        Assert.InRange(patrol.transform.position.x, 49f, 50f);
+        Assert.Equal(-50f, patrol.transform.position.z, 1);
+        Type("wait 3");
+        Assert.True(patrol.transform.position.z > -45);
+        Assert.Equal(1f, Hp(player));
+
+        // Out of sight an enemy stands until a shot wakes it; it runs in to its range and fires.
+        Play("Map(7)");
+        var gunner = Spawn<GunSoldier>("GunSoldier", 95);
+        Type("wait 1");
+        Assert.Equal(95f, gunner.transform.position.z - At.z, 1);
+        Type("key Mouse0");
+        for (int i = 0; i < 10; i++) { Type("wait 0.5"); o.WriteLine(Time.time + " g " + gunner.transform.position + " p " + At + " " + Hp(gunner)); }
+        Assert.InRange(gunner.transform.position.z - At.z, 59f, 60f);
+        Assert.True(Hp(player) < 1);
+
+        // Backing towards one behind brings the player into its sight.
+        var runner = Spawn<CloseSoldier>("CloseSoldier", -100);
+        Type("wait 1");
+        Assert.Equal(-100f, runner.transform.position.z - At.z, 1);
+        Type("hold S", "wait 1", "release S", "wait 3");
+        Assert.InRange(Vector3.Distance(runner.transform.position, At), 9f, 10.5f);
         NoErrors();
     }
 }
