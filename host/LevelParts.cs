@@ -664,6 +664,7 @@ static partial class LevelParts
         b.hud = hud;
         hud.HPBar = Bar("HP", inGame, "hpBar");
         hud.APBar = Bar("BulletTime", inGame, "apBar");
+        hud.APBar.sliderValue = 0;
         hud.RBBar = Bar("RemoveBomb", inGame, "bombBar");
         hud.enemyHPBar = Bar("Bar", Kit.Obj("EnemyHP", inGame).transform, "enemyHpBar");
         hud.heatwave = Kit.Obj("HeatWave", inGame);

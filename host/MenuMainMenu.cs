@@ -119,9 +119,9 @@ public static partial class Scenes
         }
         var toolkitList = Kit.Obj("ToolkitList", root, new Vector3(150, 120, 0)).transform;
         MainMenuParts.GrenadeEntry(toolkitList);
-        MainMenuParts.ToolkitEntry(toolkitList, 1, "Hp", "47", new float[] { 300, 600, 900, 1200, 1500 }, new float[] { 20, 40, 60, 80, 100 }).AddComponent<HowToPlay_Power_HpScript>();
+        MainMenuParts.ToolkitEntry(toolkitList, 1, "Hp", "47", new float[] { 300, 600, 900, 1200, 1500 }, new float[] { 1200, 1400, 1600, 1800, 2000 }).AddComponent<HowToPlay_Power_HpScript>();
         MainMenuParts.ToolkitEntry(toolkitList, 2, "Atk", "43", new float[] { 400, 800, 1200, 1600, 2000 }, new float[] { 5, 10, 15, 20, 25 }).AddComponent<HowToPlay_Power_AttackScript>();
-        MainMenuParts.ToolkitEntry(toolkitList, 3, "moveSpeed", "48", new float[] { 300, 600, 900, 1200, 1500 }, new float[] { 1, 2, 3, 4, 5 }).AddComponent<HowToPlay_Power_SpeedScript>();
+        MainMenuParts.ToolkitEntry(toolkitList, 3, "moveSpeed", "48", new float[] { 300, 600, 900, 1200, 1500 }, new float[] { 33, 36, 39, 42, 45 }).AddComponent<HowToPlay_Power_SpeedScript>();
         var characterList = Kit.Obj("CharacterList", root, new Vector3(150, 120, 0)).transform;
         MainMenuParts.CharacterEntry(characterList, 0, "SpecialForces", 0, 5);
         MainMenuParts.CharacterEntry(characterList, 1, "FutureSoldier", 6000, 10);
