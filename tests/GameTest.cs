@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +20,17 @@ public abstract class GameTest : IDisposable
         PlayerLoop.BundleRoot = AppContext.BaseDirectory;
         PlayerLoop.Log = Logs.Add;
         Scenes.RegisterAll();
+        NewRun();
+    }
+
+    // As on a new start of the program: the game's singletons and statics of an earlier test are gone.
+    protected static void NewRun()
+    {
+        var flags = BindingFlags.NonPublic | BindingFlags.Static;
+        typeof(MessageCenter).GetField("m_intance", flags).SetValue(null, null);
+        typeof(GameInput).GetField("m_instance", flags).SetValue(null, null);
+        typeof(GameQualityManager).GetField("m_instance", flags).SetValue(null, null);
+        Player.baseAttack = 0;
     }
 
     public void Dispose()

@@ -7,12 +7,6 @@ using Xunit;
 // Picture quality (GameQualityManager), image effects (PostProcessBase), the flickering light and the camera switch.
 public class QualityTests : GameTest
 {
-    // A new GameQualityManager, as on a new start: the singleton of an earlier test has made its first pick already.
-    public QualityTests()
-    {
-        typeof(GameQualityManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-    }
-
     void Scene(string name, Action build)
     {
         PlayerLoop.RegisterScene(name, build);
@@ -39,7 +33,7 @@ public class QualityTests : GameTest
 
     int Pick(int fillrate, int memory = 512, int width = 1024, int height = 768)
     {
-        typeof(GameQualityManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        NewRun();
         SystemInfo.graphicsPixelFillrate = fillrate;
         SystemInfo.graphicsMemorySize = memory;
         PlayerLoop.SetScreen(width, height);

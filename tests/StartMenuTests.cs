@@ -176,16 +176,9 @@ public class StartMenuTests : GameTest
         Assert.True(manager.Type_Sound.audio.mute);
     }
 
-    // GameQualityManager is made once a run and picks a level only once: each quality test starts a new one.
-    static void NewQualityManager()
-    {
-        typeof(GameQualityManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-    }
-
     [Fact]
     public void QualityIsPickedOnAFirstRunThenClicksCycleAndSave()
     {
-        NewQualityManager();
         Load("StartMenu");
         Assert.Equal(1, QualitySettings.GetQualityLevel());
         Assert.False(PlayerPrefs.HasKey("GameQuality"));
@@ -201,12 +194,11 @@ public class StartMenuTests : GameTest
     [Fact]
     public void TheFirstPickFollowsTheMachineAndASavedLevelIsAppliedOnStart()
     {
-        NewQualityManager();
         SystemInfo.graphicsPixelFillrate = 10000;
         Load("StartMenu");
         Assert.Equal(2, QualitySettings.GetQualityLevel());
 
-        NewQualityManager();
+        NewRun();
         SystemInfo.graphicsPixelFillrate = 500;
         PlayerPrefs.DeleteAll();
         Load("StartMenu");

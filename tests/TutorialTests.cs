@@ -26,12 +26,6 @@ public class TutorialTests : GameTest
 
     static int Step => HowToPlayManagerScript.getCurrentSteps();
 
-    // A fresh MessageCenter, as in a new run: the one of an earlier test still lists that test's enemies.
-    public TutorialTests()
-    {
-        typeof(MessageCenter).GetField("m_intance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-    }
-
     void Play(int from, int to)
     {
         foreach (var (keys, step) in Level[from..to])
