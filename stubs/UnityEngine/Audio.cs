@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's audio (engine not available here): sources keep their playing state and clips run
-// out after their length; nothing is heard.
+// out after their length; nothing is heard, but each sound that starts unmuted and above volume 0 is named in the log.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -25,11 +25,16 @@ namespace UnityEngine
         bool playing;
         List<float> oneShots = new List<float>();
         float lastTime;
+        bool muted;
 
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public float volume { get; set; } = 1f;
-        public bool mute { get; set; }
+        public bool mute
+        {
+            get { return muted; }
+            set { bool was = muted; muted = value; if (was && !value && playing) Heard(clip); }
+        }
         public float pitch { get; set; } = 1f;
         public bool playOnAwake { get; set; } = true;
 
@@ -40,6 +45,13 @@ namespace UnityEngine
             playing = clip != null;
             left = clip != null ? clip.length : 0f;
             lastTime = Time.realtimeSinceStartup;
+            if (playing) Heard(clip);
+        }
+
+        // A sound that starts, or a playing one unmuted, is named: "sound: <clip>", unless muted or at volume 0.
+        void Heard(AudioClip sound, float scale = 1f)
+        {
+            if (!muted && volume * scale > 0f) PlayerLoop.Write("sound: " + sound.name);
         }
 
         public void Stop()
@@ -53,6 +65,7 @@ namespace UnityEngine
             if (clip == null) return;
             if (!isPlaying) lastTime = Time.realtimeSinceStartup;
             oneShots.Add(clip.length);
+            Heard(clip, volumeScale);
         }
 
         internal override void OnCloned()
