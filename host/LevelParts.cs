@@ -592,7 +592,8 @@ static partial class LevelParts
     static UISlider Bar(string name, Transform parent, string sprite)
     {
         var s = Kit.Add<UISlider>(name, parent);
-        Kit.Sprite("Foreground", s.transform, sprite);
+        s.foreground = Kit.Sprite("Foreground", s.transform, sprite).transform;
+        s.fullSize = new Vector2(200, 20);
         return s;
     }
 
@@ -745,6 +746,8 @@ static partial class LevelParts
         pauseUI.hint = Kit.Label("Hint", pause);
         pauseUI.money = Kit.Label("Money", pause);
         pauseUI.sensitivity = Bar("Sensitivity", pause, "slider");
+        pauseUI.sensitivity.gameObject.AddComponent<BoxCollider>();
+        pauseUI.sensitivity.eventReceiver = pause.gameObject;
         pauseUI.resume = UiButton("Resume", pause, pause.gameObject, "Resume", "526").GetComponent<UIImageButton>();
         pauseUI.quit = UiButton("Quit", pause, pause.gameObject, "Quit", "525").GetComponent<UIImageButton>();
 

@@ -100,14 +100,35 @@ public static class Program
     {
         foreach (UIWidget w in UnityEngine.Object.FindObjectsOfType(typeof(UIWidget)).Cast<UIWidget>())
         {
-            if (!w.enabled) continue;
+            if (!w.enabled || w.color.a == 0) continue;
             var label = w as UILabel;
             var sprite = w as UISprite;
             if (label != null && !string.IsNullOrEmpty(label.text))
                 Console.WriteLine("  " + PathOf(w.transform) + ": \"" + label.text + "\"");
             else if (sprite != null)
                 Console.WriteLine("  " + PathOf(w.transform) + ": [" + sprite.spriteName + "]");
+            // A slider beside its foreground sprite: its value and, when it takes presses, where it lies on screen.
+            var slider = w.transform.parent == null ? null : w.transform.parent.GetComponent<UISlider>();
+            if (sprite != null && slider != null && slider.foreground == w.transform)
+            {
+                Rect r = slider.screenRect;
+                Console.WriteLine("  " + PathOf(slider.transform) + ": slider " + slider.sliderValue.ToString("0.00")
+                    + (slider.collider == null ? "" : " (mouse x " + r.xMin + ".." + r.xMax + ", y " + (r.yMin + r.height / 2) + ")"));
+            }
         }
+        // The OnGUI buttons drawn, with where to point the mouse (pixels from the bottom left) to click them.
+        foreach (var b in GUI.Buttons())
+            Console.WriteLine("  button \"" + b.Value + "\": mouse " + (b.Key.xMin + b.Key.width / 2) + " " + (Screen.height - b.Key.yMin - b.Key.height / 2));
+        // MainMenu's character model: the one shown, the weapon in its hand (by the weapon's own flag, as Unity 3.5's
+        // per-object active shows it under a switched-off hand) and how far it is turned.
+        foreach (MilitaryRankAndEquipScript m in UnityEngine.Object.FindObjectsOfType(typeof(MilitaryRankAndEquipScript)))
+            foreach (var c in m.character.Where(c => c.gameObject.active))
+            {
+                var hand = c.Find("Bip01/Bip01 R Hand");
+                var held = MenuParts.Weapons.Where(n => hand != null && hand.Find(n) != null && hand.Find(n).gameObject.active);
+                Console.WriteLine("  model: " + c.name + " holding " + (held.Any() ? string.Join("+", held) : "nothing")
+                    + ", turned " + Mathf.RoundToInt(c.eulerAngles.y) + "°");
+            }
     }
 
     static string PathOf(Transform t)

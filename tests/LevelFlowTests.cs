@@ -357,6 +357,14 @@ public class LevelFlowTests : GameTest
         Assert.Equal("2500", Text("Pause/Money"));
         Assert.Equal("Clear the crossroads: kill all enemies.", Text("Pause/Hint"));
 
+        // The sensitivity slider (x 512..712 on screen), pressed at 0.8 of its length, sends OnSliderChange to the
+        // panel: the ratio is saved and the camera aims at 80 + 160 * 0.8 degrees a second.
+        Type("mouse 672 384", "key Mouse0");
+        Assert.Equal(0.8f, Find<UISlider>("Pause/Sensitivity").sliderValue, 3);
+        Assert.Equal(0.8f, PlayerPrefs.GetFloat("sensitivityRatio"), 3);
+        var speed = typeof(ShooterGameCamera).GetField("horizontalAimingSpeed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        Assert.Equal(208f, (float)speed.GetValue(Camera.main.GetComponent<ShooterGameCamera>()), 2);
+
         // Sound, music, quality (the next of three) and full screen switch and are saved.
         Assert.True(Shown("Pause/Sound/On") && Shown("Pause/Music/On") && Shown("Pause/FullScreen/Window"));
         int quality = QualitySettings.GetQualityLevel();
@@ -366,12 +374,6 @@ public class LevelFlowTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("MusicLevel"));
         Assert.Equal((quality + 1) % 3, PlayerPrefs.GetInt("GameQuality"));
         Assert.True(Screen.fullScreen);
-
-        // The sensitivity slider: NGUI's slider, dragged, sends OnSliderChange to the panel; the stand-in slider has
-        // no drag, so the value is set and the message sent as the slider would.
-        Find<UISlider>("Pause/Sensitivity").sliderValue = 0.8f;
-        Find<PauseUI>("Pause").SendMessage("OnSliderChange");
-        Assert.Equal(0.8f, PlayerPrefs.GetFloat("sensitivityRatio"));
 
         // Resume by Tab or by the button; Quit asks first: No goes back to the game, Yes leaves through Loading.
         Type("key Tab");

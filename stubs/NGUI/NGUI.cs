@@ -136,18 +136,56 @@ public class UISlicedSprite : UISprite
 
 public class UISlider : MonoBehaviour
 {
+    public Transform foreground;
+    public Vector2 fullSize;
+    public GameObject eventReceiver;
+    public string functionName = "OnSliderChange";
     float mValue = 1f;
+    bool mDrag;
 
     public float sliderValue
     {
         get { return mValue; }
-        set { mValue = Mathf.Clamp01(value); }
+        set { Set(value); }
     }
 
     public float rawValue
     {
         get { return mValue; }
-        set { mValue = Mathf.Clamp01(value); }
+        set { Set(value); }
+    }
+
+    // As NGUI 2.x's: a changed value is sent to the receiver's functionName.
+    void Set(float value)
+    {
+        float old = mValue;
+        mValue = Mathf.Clamp01(value);
+        if (mValue != old && eventReceiver != null && !string.IsNullOrEmpty(functionName))
+            eventReceiver.SendMessage(functionName, mValue, SendMessageOptions.DontRequireReceiver);
+    }
+
+    // Where the foreground lies on screen (pixels from the bottom left): the UI camera puts the UI root at the
+    // screen's centre, a unit to a pixel; the foreground runs fullSize.x to the right of its position.
+    public Rect screenRect
+    {
+        get
+        {
+            Vector3 at = foreground.position - foreground.root.position;
+            return new Rect(Screen.width / 2f + at.x, Screen.height / 2f + at.y - fullSize.y / 2f, fullSize.x, fullSize.y);
+        }
+    }
+
+    // The event camera's press and drag on a slider with a collider: the pointer's place along it sets the value.
+    void Update()
+    {
+        Vector3 p = Input.mousePosition;
+        if (Input.GetMouseButtonDown(0) && collider != null && foreground != null && fullSize.x > 0)
+        {
+            Rect r = screenRect;
+            mDrag = p.x >= r.xMin && p.x <= r.xMax && p.y >= r.yMin && p.y <= r.yMax;
+        }
+        if (mDrag && Input.GetKey(KeyCode.Mouse0)) sliderValue = (p.x - screenRect.xMin) / fullSize.x;
+        else mDrag = false;
     }
 }
 

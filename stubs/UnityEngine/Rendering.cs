@@ -217,6 +217,14 @@ namespace UnityEngine
     {
         static Vector2 click;
         static int clickFrame = -1;
+        static readonly List<KeyValuePair<Rect, string>> drawn = new List<KeyValuePair<Rect, string>>();
+        static int drawnFrame = -1;
+
+        // The buttons drawn in this frame's OnGUI pass (rectangles from the top left), for the host to list.
+        public static List<KeyValuePair<Rect, string>> Buttons()
+        {
+            return drawnFrame == PlayerLoop.Frame ? drawn : new List<KeyValuePair<Rect, string>>();
+        }
 
         // The host queues a click at a screen point (origin bottom-left, as Input.mousePosition) for the coming OnGUI pass.
         public static void ClickAt(Vector2 screenPoint)
@@ -228,6 +236,9 @@ namespace UnityEngine
         // True for the first button drawn around a queued click, in the frame it was queued or the next.
         public static bool Button(Rect position, string text)
         {
+            if (drawnFrame != PlayerLoop.Frame) drawn.Clear();
+            drawnFrame = PlayerLoop.Frame;
+            drawn.Add(new KeyValuePair<Rect, string>(position, text));
             if (clickFrame < 0 || PlayerLoop.Frame > clickFrame + 1) return false;
             if (click.x < position.xMin || click.x >= position.xMax || click.y < position.yMin || click.y >= position.yMax)
                 return false;
