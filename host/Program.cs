@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Program
 {
-    const string Help = "commands: click NAME | hover NAME | key K | hold K | release K | mouse X Y | wait SECONDS | show | prefs | scene | quit";
+    const string Help = "commands: click NAME | hover NAME | key K | hold K|NAME | release K|NAME | mouse X Y | wait SECONDS | show | prefs | scene | quit";
 
     public static int Main(string[] args)
     {
@@ -49,7 +49,15 @@ public static class Program
             case "hold":
             case "release":
                 KeyCode key;
-                if (!Enum.TryParse(arg, true, out key)) { Console.WriteLine("no key '" + arg + "'"); return true; }
+                if (!Enum.TryParse(arg, true, out key))
+                {
+                    // hold NAME / release NAME: NGUI's press on the object held, then its release (and click).
+                    var pressed = words[0] == "key" ? null : FindAny(arg);
+                    if (pressed == null) { Console.WriteLine("no key or object '" + arg + "'"); return true; }
+                    if (words[0] == "hold") { UICamera.Hover(pressed, true); UICamera.Press(pressed, true); } else UICamera.Release(pressed);
+                    PlayerLoop.Step();
+                    return true;
+                }
                 if (words[0] != "release") PlayerLoop.SetKey(key, true);
                 PlayerLoop.Step();
                 if (words[0] != "hold") { PlayerLoop.SetKey(key, false); PlayerLoop.Step(); }

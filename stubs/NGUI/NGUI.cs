@@ -249,6 +249,12 @@ public static class UICamera
     {
         Hover(go, true);
         Press(go, true);
+        Release(go);
+    }
+
+    // The button let go over the object that it pressed: OnPress(false), then OnClick.
+    public static void Release(GameObject go)
+    {
         Press(go, false);
         if (go != null) go.transform.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
     }
