@@ -115,6 +115,7 @@ public class BuyObjectScript : MonoBehaviour {
 			UIDatabaseScript.setCurrentMoney(currentMoney);
 			
 			button.selectLevel_Store_BuyWindow_Dismiss();		
+			turnOffBuyWindow();
 		}
 		
 	}
