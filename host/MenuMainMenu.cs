@@ -56,6 +56,13 @@ public static partial class Scenes
         var achievementTabScript = achievementTab.AddComponent<SelectLevel_AchievementScript>();
         achievementTabScript.icon = achievementTab.transform.Find("Icon");
         achievementTabScript.font = achievementTab.transform.Find("Font");
+        // The icon and the label of these tabs rise, and the icon lights, while the pointer is on them.
+        foreach (var tab in new[] { mapTab, storeTab, achievementTab })
+        {
+            var move = tab.AddComponent<ButtonFontAndIconMoveScript>();
+            move.icon = tab.transform.Find("Icon");
+            move.font = tab.transform.Find("Font");
+        }
         var home = MenuParts.Button("Home", bar, "home", 440, 0);
         home.AddComponent<HomeScript>();
         var homeTip = Kit.Obj("HomeTip", root, new Vector3(400, 290, 0));

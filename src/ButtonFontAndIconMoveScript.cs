@@ -104,9 +104,12 @@ public class ButtonFontAndIconMoveScript : MonoBehaviour {
 			
 			if(icon != null)
 			{
+				icon.localPosition = iconEndPoint;
+				iconHighLight(true);
 			}
 			if(font != null)
 			{
+				font.localPosition = fontEndPoint;
 			}
 		}
 		else
@@ -116,9 +119,12 @@ public class ButtonFontAndIconMoveScript : MonoBehaviour {
 			
 			if(icon != null)
 			{
+				icon.localPosition = iconStartPoint;
+				iconHighLight(false);
 			}
 			if(font != null)
 			{
+				font.localPosition = fontStartPoint;
 			}
 		}
 	}
