@@ -162,7 +162,7 @@ public static partial class Scenes
         var buyWindow = Kit.Obj("BuyWindow", root, new Vector3(0, 0, -10));
         buyWindow.AddComponent<EnterAndCancelPromptScript>();
         MenuParts.Sprite("Frame", buyWindow.transform, "promptFrame", 0, 0);
-        MenuParts.Label("Message", buyWindow.transform, "40", 0, 40).gameObject.AddComponent<SpecialFontInPromptScript>();
+        MenuParts.Label("Message", buyWindow.transform, "40", 0, 40).gameObject.AddComponent<SpecialFontInPromptScript>().key = "40";
         MenuParts.LabelledButton("BuyWindowBuy", buyWindow.transform, "buy", "39", -80, -40).AddComponent<SelectLevel_Store_BuyWindow_BuyScript>();
         MenuParts.LabelledButton("BuyWindowDismiss", buyWindow.transform, "ok", "17", 80, -40).AddComponent<SelectLevel_Store_BuyWindow_DismissScript>();
         var isolation = Kit.Obj("Isolation", root, new Vector3(0, 0, -5));

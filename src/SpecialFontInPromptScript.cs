@@ -6,19 +6,27 @@ public class SpecialFontInPromptScript : MonoBehaviour
     public string name;
     private UILabel uiLabel;
     private UILocalize uiLocalize;
+    private string target;
 
     private void FindTargetString(string str)
     {
+        target = str;
+    }
 
+    // UILocalize puts the plain text back each time it localizes, so the target is coloured again after it.
+    void LateUpdate()
+    {
+        if (!string.IsNullOrEmpty(target) && !uiLabel.text.Contains("[ffff00]" + target))
+        {
+            uiLabel.text = uiLabel.text.Replace(target, "[ffff00]" + target + "[-]");
+        }
     }
     void Awake()
     {
         uiLabel = gameObject.GetComponent<UILabel>();
         uiLocalize = gameObject.GetComponent<UILocalize>();
 
-        // Serialized string fields are usually empty rather than null, so name tends to win over
-        // key.
-        if (name != null)
+        if (!string.IsNullOrEmpty(name))
         {
             FindTargetString(name);
         }
