@@ -40,7 +40,8 @@ public class TypewriterEffectPro : MonoBehaviour
     }
 }
 
-public class TypewriterEffectPro_landelia : MonoBehaviour
+// The project's variant (the achievement name and details): it types out the same way.
+public class TypewriterEffectPro_landelia : TypewriterEffectPro
 {
 }
 
