@@ -410,13 +410,9 @@ public class MainMenuUIManagerScript : MonoBehaviour {
 	
 	#region override 
 	void OnApplicationQuit(){
-		// A player who never finished the how-to-play has all saved prefs wiped and is marked as a
-		// new game. Otherwise the menu data is saved.
-		if(!PlayerPrefs.HasKey("completeHowToPlay")){
-			PlayerPrefs.DeleteAll();
-			PlayerPrefs.SetString("New Game" , "1");
-		}
-		else{
+		// A player who never finished the how-to-play is wiped and marked as a new game by
+		// UIDatabaseScript's handler, which keeps the language. Otherwise the menu data is saved.
+		if(PlayerPrefs.HasKey("completeHowToPlay")){
 			UIDatabaseScript.SaveMainMenuData();
 		}
 	}
