@@ -747,6 +747,7 @@ static partial class LevelParts
         pauseUI.sensitivity = Bar("Sensitivity", pause, "slider");
         pauseUI.resume = UiButton("Resume", pause, pause.gameObject, "Resume", "526").GetComponent<UIImageButton>();
         pauseUI.quit = UiButton("Quit", pause, pause.gameObject, "Quit", "525").GetComponent<UIImageButton>();
+        Kit.Button("Logo", pause, "logo").AddComponent<ConnectLogoInGameScript>();
 
         var wave = Kit.Obj("Wave", anchor).transform;
         var waveUI = wave.gameObject.AddComponent<WaveUI>();

@@ -356,6 +356,9 @@ public class LevelFlowTests : GameTest
         Assert.Equal("Paused", Text("Pause/Title"));
         Assert.Equal("2500", Text("Pause/Money"));
         Assert.Equal("Clear the crossroads: kill all enemies.", Text("Pause/Hint"));
+        // The logo on the pause panel prints its link.
+        Type("click Pause/Logo");
+        Assert.Contains("ExternalCall: AGame()", Logs);
 
         // Sound, music, quality (the next of three) and full screen switch and are saved.
         Assert.True(Shown("Pause/Sound/On") && Shown("Pause/Music/On") && Shown("Pause/FullScreen/Window"));

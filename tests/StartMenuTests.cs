@@ -242,11 +242,9 @@ public class StartMenuTests : GameTest
     public void LinksArePrintedNotOpened()
     {
         Load("StartMenu");
-        // The logo in a level, as a level builder would place it.
-        Kit.Button("Logo", null, "logo").AddComponent<ConnectLogoInGameScript>();
-        Type("click MoreGame", "click Site", "click Zaldevex", "click Logo");
+        Type("click MoreGame", "click Site", "click Zaldevex");
         Assert.Equal(new[] { "ExternalCall: ZaldeVex()", "ExternalEval: window.open( 'http://publishers.example/')",
-            "ExternalCall: ZaldeVex()", "ExternalCall: AGame()" }, Links(Logs));
+            "ExternalCall: ZaldeVex()" }, Links(Logs));
     }
 
     [Fact]
