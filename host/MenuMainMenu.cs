@@ -11,6 +11,8 @@ public static partial class Scenes
         camera.gameObject.AddComponent<SelectLevel_CameraAspectScript>().camera = camera;
         MenuParts.Localization();
         MenuParts.Database();
+        // The language test keys (1-0, Z, X, C, V, B): here no other job takes those keys.
+        Kit.Add<CountryTestScript>("CountryTest");
         var manager = Kit.Add<MainMenuUIManagerScript>("MainMenuUIManagerScript");
         Kit.Add<ButtonScript>("ButtonScript").changeState = manager;
         MenuParts.Sounds(out _);

@@ -23,7 +23,6 @@ public static partial class Scenes
         GameObject music;
         MenuParts.Sounds(out music);
         var loading = Kit.Add<StartMenu_LoadingScript>("StartMenu_LoadingScript");
-        Kit.Add<CountryTestScript>("CountryTest");
         var root = MenuParts.Root();
         var uiCamera = MenuParts.UICamera(root);
 

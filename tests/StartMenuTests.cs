@@ -136,11 +136,11 @@ public class StartMenuTests : GameTest
         Assert.Contains("xx  is null ", Logs);
         Assert.Equal("us", UIDatabaseScript.getCurrentSelectLanguage());
 
-        // CountryTestScript's keys; the text entries shrink in de, ru and pl; the site label keeps one detail.
-        Type("key Alpha3");
+        // The text entries shrink in de, ru and pl; the site label keeps one detail.
+        Type("hover Country", "mouse 812 136", "click de");
         Assert.Equal(0.8f, Find<Transform>("Text_NewGame").localScale.x);
         Assert.Equal("Mehr Spiele auf publishers.example", Text("Site/Label"));
-        Type("key B");
+        Type("hover Country", "mouse 962 84", "click us");
         Assert.Equal(1f, Find<Transform>("Text_NewGame").localScale.x);
         Assert.Equal("More games at publishers.example", Text("Site/Label"));
 
@@ -270,6 +270,8 @@ public class StartMenuTests : GameTest
 
         Type("hold LeftControl", "hold LeftAlt", "key Z");
         Assert.Equal("Credits", Text("CreditPanel/Title"));
+        // The chord leaves the language as it is.
+        Assert.Equal("us", UIDatabaseScript.getCurrentSelectLanguage());
         Type("key Z");
         Assert.False(Shown("CreditPanel"));
         Type("release LeftAlt", "key Z");
