@@ -81,6 +81,10 @@ public class TutorialTests : GameTest
         Type("wait 1");
         Assert.Equal(10, Step);
         Assert.True(Vector3.Distance(last, GameObject.Find("Coin").transform.position) < 3);
+        // Step 10's text shows once the coin is taken, and says so.
+        GameObject.FindWithTag("Player").transform.position = GameObject.Find("Coin").transform.position;
+        Type("wait 1");
+        Assert.Equal("Coin collected! Coins buy weapons in the store.", Find<UILabel>("Prompt10/Text").text);
 
         // A new tutorial after one that blew up the barrel: step 13 wants the barrel again, not just the gunners.
         HowToPlayInSceneScript.oilBarrel = 0;
@@ -88,7 +92,9 @@ public class TutorialTests : GameTest
         Load("HowToPlay");
         Type("key Space", "wait 0.1");
         HowToPlayManagerScript.setCurrentSteps(13);
-        Type("wait 1", "key Space", "wait 1");
+        Type("wait 1");
+        Assert.Equal("Gunners ahead! Shoot them down and shoot the oil barrel.", Find<UILabel>("Prompt13/Text").text);
+        Type("key Space", "wait 1");
         foreach (var gunner in Object.FindObjectsOfType(typeof(GunSoldier)).Cast<GunSoldier>()) gunner.Attacked(1e6f);
         Type("wait 1");
         Assert.Equal(0, HowToPlayInSceneScript.enemyNum);
