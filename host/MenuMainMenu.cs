@@ -11,6 +11,8 @@ public static partial class Scenes
         camera.gameObject.AddComponent<SelectLevel_CameraAspectScript>().camera = camera;
         MenuParts.Localization();
         MenuParts.Database();
+        // The language test keys (1-0, Z, X, C, V, B): here no other job takes those keys.
+        Kit.Add<CountryTestScript>("CountryTest");
         var manager = Kit.Add<MainMenuUIManagerScript>("MainMenuUIManagerScript");
         Kit.Add<ButtonScript>("ButtonScript").changeState = manager;
         MenuParts.Sounds(out _);
@@ -56,6 +58,13 @@ public static partial class Scenes
         var achievementTabScript = achievementTab.AddComponent<SelectLevel_AchievementScript>();
         achievementTabScript.icon = achievementTab.transform.Find("Icon");
         achievementTabScript.font = achievementTab.transform.Find("Font");
+        // The icon and the label of these tabs rise, and the icon lights, while the pointer is on them.
+        foreach (var tab in new[] { mapTab, storeTab, achievementTab })
+        {
+            var move = tab.AddComponent<ButtonFontAndIconMoveScript>();
+            move.icon = tab.transform.Find("Icon");
+            move.font = tab.transform.Find("Font");
+        }
         var home = MenuParts.Button("Home", bar, "home", 440, 0);
         home.AddComponent<HomeScript>();
         var homeTip = Kit.Obj("HomeTip", root, new Vector3(400, 290, 0));
@@ -155,7 +164,7 @@ public static partial class Scenes
         var buyWindow = Kit.Obj("BuyWindow", root, new Vector3(0, 0, -10));
         buyWindow.AddComponent<EnterAndCancelPromptScript>();
         MenuParts.Sprite("Frame", buyWindow.transform, "promptFrame", 0, 0);
-        MenuParts.Label("Message", buyWindow.transform, "40", 0, 40).gameObject.AddComponent<SpecialFontInPromptScript>();
+        MenuParts.Label("Message", buyWindow.transform, "40", 0, 40).gameObject.AddComponent<SpecialFontInPromptScript>().key = "40";
         MenuParts.LabelledButton("BuyWindowBuy", buyWindow.transform, "buy", "39", -80, -40).AddComponent<SelectLevel_Store_BuyWindow_BuyScript>();
         MenuParts.LabelledButton("BuyWindowDismiss", buyWindow.transform, "ok", "17", 80, -40).AddComponent<SelectLevel_Store_BuyWindow_DismissScript>();
         var isolation = Kit.Obj("Isolation", root, new Vector3(0, 0, -5));

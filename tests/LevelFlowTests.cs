@@ -356,6 +356,9 @@ public class LevelFlowTests : GameTest
         Assert.Equal("Paused", Text("Pause/Title"));
         Assert.Equal("2500", Text("Pause/Money"));
         Assert.Equal("Clear the crossroads: kill all enemies.", Text("Pause/Hint"));
+        // The logo on the pause panel prints its link.
+        Type("click Pause/Logo");
+        Assert.Contains("ExternalCall: AGame()", Logs);
 
         // The sensitivity slider (x 512..712 on screen), pressed at 0.8 of its length, sends OnSliderChange to the
         // panel: the ratio is saved and the camera aims at 80 + 160 * 0.8 degrees a second.
