@@ -38,8 +38,9 @@ public class SpawnPoint : MonoBehaviour {
 		Gizmos.DrawSphere(transform.position, radius);
 	}
 
-	public void Stop () {
+	public virtual void Stop () {
 		start = false;
+		completed = false;
 	}
 
 	public Vector3 Point {

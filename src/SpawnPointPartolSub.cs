@@ -9,6 +9,10 @@ public class SpawnPointPartolSub : SpawnPoint {
 	void Start () {
 		completed = true;
 	}
+
+	// A route point stays completed when the level stops or retries.
+	public override void Stop () {
+	}
 	
 	void OnDrawGizmos () {
 		Gizmos.color = Color.cyan;

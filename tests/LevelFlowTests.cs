@@ -344,6 +344,27 @@ public class LevelFlowTests : GameTest
     }
 
     [Fact]
+    public void AfterRetryTheSpawnersSpawnAgainAndOnlyTheKillsWinTheLevel()
+    {
+        // Map(3): the player reaches the square, so that every spawner has done its part, and dies there.
+        Load("Map(3)");
+        Type("key Space");
+        WalkTo(new Vector3(0, 0, -100));
+        Type("key Space");
+        WaitFor(InGameUIMain.UI_STATUS.UI_LOSS, 90);
+        Type("click Loss/Retry", "key Space");
+        WalkTo(new Vector3(0, 0, -100));
+        Type("key Space", "wait 4");
+        Assert.Equal(InGameUIMain.UI_STATUS.UI_INGAME, Status);
+        Assert.Equal(0, PlayerPrefsX.GetIntArray("missionComplete")[0]);
+        // The patrol's route points stay done: the kills alone win.
+        Fight(() => Status != InGameUIMain.UI_STATUS.UI_INGAME, 60);
+        WaitFor(InGameUIMain.UI_STATUS.UI_WIN, 8);
+        Assert.Equal("4", Text("Win/KillNum"));
+        Assert.Empty(Errors());
+    }
+
+    [Fact]
     public void TabPausesWithSettingsThatAreSavedAndResumesOrQuitsAfterAWarning()
     {
         Load("Map(2)");
