@@ -31,11 +31,6 @@ public class CompleteWaveInfinite : CompleteWave
         curNum++;
     }
 
-    public override void MyReset()
-    {
-        // 现在无限模式是直接进入下一场游戏,所以不需要在这里进行其它操作
-    }
-
     private void LevelUp()
     {
         level++;

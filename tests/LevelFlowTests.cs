@@ -365,6 +365,21 @@ public class LevelFlowTests : GameTest
     }
 
     [Fact]
+    public void RetryInTheEndlessWavesShowsTheHintThenWaveOneAlone()
+    {
+        Load("Map(11)");
+        Type("key Space");
+        WaitFor(InGameUIMain.UI_STATUS.UI_LOSS, 150);
+        Type("click Loss/Retry", "wait 0.5");
+        Assert.Equal(InGameUIMain.UI_STATUS.UI_INGAME, Status);
+        Assert.Equal("Survive the endless waves.", Text("Prompt/Text"));
+        Type("key Space", "wait 3");
+        Assert.Equal(new[] { "1" }, MissionRows());
+        Assert.Equal("GunSoldier", Assert.Single(Enemies()).name);
+        Assert.Empty(Errors());
+    }
+
+    [Fact]
     public void TabPausesWithSettingsThatAreSavedAndResumesOrQuitsAfterAWarning()
     {
         Load("Map(2)");
