@@ -564,7 +564,7 @@ static partial class LevelParts
         a.attackDistance = 20;
         a.rotateSpeed = 2;
         a.energy = 60;
-        a.attackAnimation = Kit.Clip("fire", 0.8f);
+        a.attackAnimation = Kit.Clip("fire", 0.8f, 0.4f, "Attack");
         a.runAnimation = Kit.Clip("drive", 1f);
         Anim(a.gameObject, a.attackAnimation, a.runAnimation);
         return a.gameObject;

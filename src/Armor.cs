@@ -86,6 +86,12 @@ public class Armor : Enemy {
         return true;
     }
 
+    // Called midway through the attack clip: hurts the player when in reach and still faced.
+    protected override void Attack()
+    {
+        MessageCenter.Instance().EnemyMeleeAttack(this, attackDistance, 5);
+    }
+
     public override void Attacked(BulletDamage bd)
     {
         curHP -= bd.damage;

@@ -66,7 +66,7 @@ public class CloseSoldier : Soldier {
     //break point between attack and move
     protected override void Attack()
     {
-        MessageCenter.Instance().EnemyMeleeAttack(this);
+        MessageCenter.Instance().EnemyMeleeAttack(this, attackRange, attackAngle);
         if (ptrSoundController != null)
         {
             ptrSoundController.Attack();

@@ -484,14 +484,13 @@ public class MessageCenter {
 		return player.GetSpine().position;
 	}
 	
-	public void EnemyMeleeAttack(Enemy emy) {
+	public void EnemyMeleeAttack(Enemy emy, float range, float angle) {
 		
 		float d= Vector3.Distance(player.transform.position, emy.transform.position);
 		Vector3 relateVec = player.transform.position - emy.transform.position;
 		float f = Vector3.Angle(relateVec,emy.transform.forward);
-		// The cast throws InvalidCastException unless the enemy is a CloseSoldier.
-		if(f<=((CloseSoldier)emy).attackAngle && d<=((CloseSoldier)emy).attackRange) {
-			player.Attacked(((CloseSoldier)emy).attackForce, "");
+		if(f<=angle && d<=range) {
+			player.Attacked(emy.attackForce, "");
 		}
 	}
 	

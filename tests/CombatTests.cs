@@ -653,4 +653,18 @@ public class CombatTests : GameTest, IDisposable
         Assert.InRange(Vector3.Distance(tank.transform.position, At), 19f, 20f);   // it drives up to its range
         NoErrors();
     }
+
+    [Fact]
+    public void ATankWithinReachHitsAnIdlePlayerMidwayThroughItsAttackUntilHeDies()
+    {
+        Play("Map(8)", () => PlayerPrefs.SetFloat("toolkitAttributeHp", 100));
+        var tank = Spawn<Tank>("Tank", 40);
+        for (int i = 0; i < 100 && Lost == 0; i++) Type("wait 0.1");
+        Assert.Equal(25f, Lost);   // 30 less the defence 5
+        Assert.True(tank.animation["fire"].enabled);
+        Assert.InRange(Vector3.Distance(tank.transform.position, At), 19f, 20f);
+        Type("wait 7");
+        Assert.True(player.IsDead());
+        NoErrors();
+    }
 }
