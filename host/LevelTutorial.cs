@@ -133,6 +133,7 @@ static partial class LevelParts
     {
         var b = new Battle();
         SceneSounds.Load(SceneSounds.Battle);
+        MenuParts.Database();
         MakeGround(b);
         MakeEffects(b);
         var cam = Kit.Obj("Main Camera", null, new Vector3(0, 10, -30));

@@ -67,6 +67,7 @@ public class TestBullet : MonoBehaviour {
 			weapons[curEquip].StartAttackEffect();
 		}
 		else {
+			weapons[curEquip].EndAttackAudio();
 			weapons[curEquip].EndAttackEffect();
 		}
 	}
@@ -97,10 +98,10 @@ public class TestBullet : MonoBehaviour {
 	void ChangeWeapon (int index) {
 		curEquip = index;
 
-		// Activating the new weapon before deactivating the old one keeps it shown when both
+		// Deactivating the old weapon before activating the new one keeps it shown when both
 		// indices are the same.
-		weapons[curEquip].gameObject.SetActiveRecursively(true);
 		weapons[lastEquip].gameObject.SetActiveRecursively(false);
+		weapons[curEquip].gameObject.SetActiveRecursively(true);
 		lastEquip = curEquip;
 
 		attackInterval = weapons[curEquip].attackInterval;

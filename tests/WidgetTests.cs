@@ -186,16 +186,33 @@ public class WidgetTests : GameTest
         Load("TestBullet");
         Type("hold Space", "wait 0.5", "release Space", "wait 1");
         Assert.Equal(5, Shots());
-        Assert.NotNull(GameObject.Find("MP9"));
+        Assert.NotNull(GameObject.Find("TestBullet/MP9"));
 
         Type("mouse 60 720", "key Mouse0", "mouse 960 720", "key Mouse0", "mouse 60 20", "key Mouse0");
-        Assert.Null(GameObject.Find("MP9"));
-        Assert.NotNull(GameObject.Find("Gatling"));
+        Assert.Null(GameObject.Find("TestBullet/MP9"));
+        Assert.NotNull(GameObject.Find("TestBullet/Gatling"));
         Type("hold Space", "wait 0.2");
         Assert.NotNull(GameObject.Find("EnemyBullet(Clone)"));
         Assert.Null(GameObject.Find("Bullet(Clone)"));
         Type("wait 0.3", "release Space", "wait 1");
         Assert.Equal(5 + 9, Shots());
+        Assert.Empty(Errors());
+    }
+
+    // The weapon already equipped, clicked again, stays shown; its fire sound, heard (the bench loads the save data,
+    // sound on), stops with Space.
+    [Fact]
+    public void TheBenchKeepsTheWeaponClickedAgainAndItsFireSoundStopsWithSpace()
+    {
+        UIDatabaseScript.setSoundStatus(0);   // as at a new start, before a database has read the saved game
+        Load("TestBullet");
+        Type("mouse 60 748", "key Mouse0");
+        Assert.NotNull(GameObject.Find("TestBullet/MP9"));
+        var sound = Find<AudioSource>("TestBullet/MP9");
+        Type("hold Space", "wait 0.5");
+        Assert.True(sound.isPlaying && !sound.mute);
+        Type("release Space");
+        Assert.False(sound.isPlaying);
         Assert.Empty(Errors());
     }
 }
