@@ -367,8 +367,10 @@ public class LevelFlowTests : GameTest
     [Fact]
     public void RetryInTheEndlessWavesShowsTheHintThenWaveOneAlone()
     {
+        // The player clears wave 1, then stands until wave 2's soldiers kill him.
         Load("Map(11)");
         Type("key Space");
+        Fight(() => Status == InGameUIMain.UI_STATUS.UI_WAVE, 40);
         WaitFor(InGameUIMain.UI_STATUS.UI_LOSS, 150);
         Type("click Loss/Retry", "wait 0.5");
         Assert.Equal(InGameUIMain.UI_STATUS.UI_INGAME, Status);
