@@ -344,6 +344,44 @@ public class LevelFlowTests : GameTest
     }
 
     [Fact]
+    public void AfterRetryTheSpawnersSpawnAgainAndOnlyTheKillsWinTheLevel()
+    {
+        // Map(3): the player reaches the square, so that every spawner has done its part, and dies there.
+        Load("Map(3)");
+        Type("key Space");
+        WalkTo(new Vector3(0, 0, -100));
+        Type("key Space");
+        WaitFor(InGameUIMain.UI_STATUS.UI_LOSS, 90);
+        Type("click Loss/Retry", "key Space");
+        WalkTo(new Vector3(0, 0, -100));
+        Type("key Space", "wait 4");
+        Assert.Equal(InGameUIMain.UI_STATUS.UI_INGAME, Status);
+        Assert.Equal(0, PlayerPrefsX.GetIntArray("missionComplete")[0]);
+        // The patrol's route points stay done: the kills alone win.
+        Fight(() => Status != InGameUIMain.UI_STATUS.UI_INGAME, 60);
+        WaitFor(InGameUIMain.UI_STATUS.UI_WIN, 8);
+        Assert.Equal("4", Text("Win/KillNum"));
+        Assert.Empty(Errors());
+    }
+
+    [Fact]
+    public void RetryInTheEndlessWavesShowsTheHintThenWaveOneAlone()
+    {
+        // The player clears wave 1, then stands until wave 2's soldiers kill him.
+        Load("Map(11)");
+        Type("key Space");
+        Fight(() => Status == InGameUIMain.UI_STATUS.UI_WAVE, 40);
+        WaitFor(InGameUIMain.UI_STATUS.UI_LOSS, 150);
+        Type("click Loss/Retry", "wait 0.5");
+        Assert.Equal(InGameUIMain.UI_STATUS.UI_INGAME, Status);
+        Assert.Equal("Survive the endless waves.", Text("Prompt/Text"));
+        Type("key Space", "wait 3");
+        Assert.Equal(new[] { "1" }, MissionRows());
+        Assert.Equal("GunSoldier", Assert.Single(Enemies()).name);
+        Assert.Empty(Errors());
+    }
+
+    [Fact]
     public void TabPausesWithSettingsThatAreSavedAndResumesOrQuitsAfterAWarning()
     {
         Load("Map(2)");
