@@ -104,6 +104,7 @@ static partial class LevelParts
         s.name = clip;
         s.loop = loop;
         s.playOnAwake = false;
+        s.audio.playOnAwake = false;
         return s;
     }
 

@@ -127,6 +127,9 @@ public static class Program
         // The OnGUI buttons drawn, with where to point the mouse (pixels from the bottom left) to click them.
         foreach (var b in GUI.Buttons())
             Console.WriteLine("  button \"" + b.Value + "\": mouse " + (b.Key.xMin + b.Key.width / 2) + " " + (Screen.height - b.Key.yMin - b.Key.height / 2));
+        // The weapon bench's weapons shown.
+        foreach (TestBullet t in UnityEngine.Object.FindObjectsOfType(typeof(TestBullet)))
+            Console.WriteLine("  bench: " + string.Join("+", t.weapons.Where(w => w.gameObject.active).Select(w => w.name)) + " shown");
         // MainMenu's character model: the one shown, the weapon in its hand (by the weapon's own flag, as Unity 3.5's
         // per-object active shows it under a switched-off hand) and how far it is turned.
         foreach (MilitaryRankAndEquipScript m in UnityEngine.Object.FindObjectsOfType(typeof(MilitaryRankAndEquipScript)))

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's audio (engine not available here): sources keep their playing state and clips run
-// out after their length; nothing is heard, but each sound that starts unmuted and above volume 0 is named in the log.
+// out after their length; nothing is heard, but each sound that starts unmuted and above volume 0 is named in the log,
+// and so is a playing loop that is stopped (it would not end by itself).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -42,10 +43,11 @@ namespace UnityEngine
 
         public void Play()
         {
+            bool again = playing && loop;
             playing = clip != null;
             left = clip != null ? clip.length : 0f;
             lastTime = Time.realtimeSinceStartup;
-            if (playing) Heard(clip);
+            if (playing && !again) Heard(clip);
         }
 
         // A sound that starts, or a playing one unmuted, is named: "sound: <clip>", unless muted or at volume 0.
@@ -56,6 +58,7 @@ namespace UnityEngine
 
         public void Stop()
         {
+            if (playing && loop && !muted && volume > 0f) PlayerLoop.Write("sound stops: " + clip.name);
             playing = false;
             oneShots.Clear();
         }
