@@ -51,14 +51,14 @@ namespace UnityEngine
         }
 
         // A sound that starts, or a playing one unmuted, is named: "sound: <clip>", unless muted or at volume 0.
-        void Heard(AudioClip sound, float scale = 1f)
+        void Heard(AudioClip sound, float scale = 1f, string says = "sound: ")
         {
-            if (!muted && volume * scale > 0f) PlayerLoop.Write("sound: " + sound.name);
+            if (!muted && volume * scale > 0f) PlayerLoop.Write(says + sound.name);
         }
 
         public void Stop()
         {
-            if (playing && loop && !muted && volume > 0f) PlayerLoop.Write("sound stops: " + clip.name);
+            if (playing && loop) Heard(clip, 1f, "sound stops: ");
             playing = false;
             oneShots.Clear();
         }
