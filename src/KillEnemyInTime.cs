@@ -72,10 +72,14 @@ public class KillEnemyInTime : Mission
     }
 
     /// <summary>
-    /// Running out of time counts as the player's death rather than a direct failure.
+    /// Running out of time counts as the player's death rather than a direct failure. The level's
+    /// time-up reaches every mission on it, so only a timed mission still open dies of it.
     /// </summary>
     void MissionTimeUp()
     {
-        MessageCenter.Instance().PlayerDeath();
+        if (seconds != 0 && !completed)
+        {
+            MessageCenter.Instance().PlayerDeath();
+        }
     }
 }
