@@ -93,7 +93,7 @@ public class GameQualityManager
     /// </summary>
     private void InitializeGameSettings()
     {
-        overallQuality = QualitySettings.GetQualityLevel();
+        overallQuality = Mathf.Min(QualitySettings.GetQualityLevel(), MaxLevel - 1);
     }
 
     /// <summary>
@@ -118,8 +118,6 @@ public class GameQualityManager
             return;
 
         Camera.main.renderingPath = currentRenderingPath;
-        // overallQuality comes straight from QualitySettings, so a project with more than three
-        // quality levels indexes past this table.
         Camera.main.farClipPlane = FarClipPlane[overallQuality];
 
         //后期反锯齿
