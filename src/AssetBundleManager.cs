@@ -75,7 +75,15 @@ public class AssetBundleManager
 				
 				abRef = www.assetBundle;
 				
-				dictAssetBundleRefs.Add(keyName, abRef);
+				// Another download of the same key may have finished while this one waited.
+				if (dictAssetBundleRefs.ContainsKey(keyName))
+				{
+					abRef.Unload(false);
+				}
+				else
+				{
+					dictAssetBundleRefs.Add(keyName, abRef);
+				}
 				
 			}
 		
@@ -106,7 +114,7 @@ public class AssetBundleManager
 	
 	
 	/// <summary>
-	/// Unloads the matching bundle, then empties the whole bundle cache. The object cache is left
+	/// Unloads the matching bundle and drops it from the bundle cache. The object cache is left
 	/// as it is.
 	/// </summary>
 	public void Unload (string url, int version, bool allObjects = true)
@@ -121,8 +129,6 @@ public class AssetBundleManager
 			
 			dictAssetBundleRefs.Remove(assetKeyName);
 		}
-		
-		dictAssetBundleRefs.Clear ();
 	}
 	
 	
