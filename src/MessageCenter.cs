@@ -285,16 +285,15 @@ public class MessageCenter {
 	public void Quit() {
 		AssetBundleManager.Instance().UnLoadAll();
 		SelectWaveScript.gameFailed = true;
-		// Before the tutorial key exists, quitting behaves like Continue and skips the time-scale
-		// reset below.
+		Time.timeScale = 1;
+		bulletTimeManager.EndTriggerBulletTime();
+		// Until the store tutorial has written its key, quitting goes on as Continue does.
 		if(!PlayerPrefs.HasKey("completeHowToPlay"))
 		{
 			Continue();
 			return;
 		}
 		
-		Time.timeScale = 1;
-		bulletTimeManager.EndTriggerBulletTime();
 		UIDatabaseScript.SaveAchievementData();
 		ClearBattle();
 		UIDatabaseScript.setEnterSceneName("MainMenu");

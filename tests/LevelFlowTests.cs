@@ -429,9 +429,15 @@ public class LevelFlowTests : GameTest
         Type("click QuitWarning/No");
         Assert.Equal(InGameUIMain.UI_STATUS.UI_INGAME, Status);
         Assert.Equal(1f, Time.timeScale);
+        // Quitting in bullet time, before the store tutorial is done (the way on is Continue's), ends it.
+        Center.SetPlayerAPRatio(1);
+        Type("key E", "wait 1");
+        Assert.True(Center.IsBulletTime());
         Type("key Tab", "click Pause/Quit", "click QuitWarning/Yes", "wait 5");
         Assert.Contains("Loaded scene Loading", Logs);
         Assert.Equal("MainMenu", Application.loadedLevelName);
+        Assert.False(Center.IsBulletTime());
+        Assert.Equal(0f, Player.baseAttack);
         Assert.Empty(Errors());
     }
 
