@@ -249,8 +249,7 @@ public class InGameUIMain : MonoBehaviour
         GameInput.Instance().Enable = false;
         GameInput.Instance().EnableMouse = false;
         Camera.main.SendMessage("HideAimCircle");
-        // An empty hint closes any current one at once and gives control back, and the enemy bar
-        // is still marked hidden below.
+        // An empty hint closes any current one at once and gives control back.
         if (content == string.Empty)
         {
             HideHint();
@@ -264,11 +263,10 @@ public class InGameUIMain : MonoBehaviour
             prompt.gameObject.animation.Play("PromptAppear");
             prompt.Init(content, MessageCenter.Instance().OrginStart);
             promptAppearAudio.Play();
+            // The enemy bar stays suppressed for as long as the hint is showing, and HideHint lifts
+            // it again.
+            inGameScript.HideEnemyHPProgress(true);
         }
-
-        // The enemy bar stays suppressed for as long as the hint is showing, and HideHint lifts it
-        // again.
-        inGameScript.HideEnemyHPProgress(true);
     }
 
     /// <summary>
