@@ -323,6 +323,13 @@ public class UIDatabaseScript : MonoBehaviour
 		    }else{
 		        viceEquipId = PlayerPrefs.GetString("currentViceEquipId");//副武器
 		    }
+		    
+		    //当前角色
+		    if (!PlayerPrefs.HasKey ("currentCharacter")) {
+		        characterId = "SpecialForces";
+		    } else {
+		        characterId = PlayerPrefs.GetString ("currentCharacter");
+		    }
 		    //初始化newWaveUnlockStatus
 		    newWaveUnlockStatus = new bool[smallWaveLen.Length][];
 		    for (int i = 0; i < smallWaveLen.Length; i++) {

@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -24,6 +25,28 @@ public class SaveDataTests : GameTest
         Assert.Equal("HandGun", UIDatabaseScript.getCurrentViceEquipId());
         Assert.True(UIDatabaseScript.getWeaponselected("HandGun"));
         Assert.False(UIDatabaseScript.getWeaponselected("AWP"));
+        Assert.Empty(Errors());
+    }
+
+    [Fact]
+    public void TheCharacterChosenPlaysAfterARestart()
+    {
+        Load("StartMenu");
+        PlayerPrefs.SetInt("completeHowToPlay", 1);
+        UIDatabaseScript.setCurrentMoney(6000);
+        Load("MainMenu");
+        Type("click StoreTab", "click CharacterTab", "click character_1/Buy");
+        Assert.Equal("FutureSoldier", PlayerPrefs.GetString("currentCharacter"));
+        PlayerLoop.Quit();
+
+        // The next start of the program, at a level: a new process holds no character id and no defence table yet.
+        PlayerLoop.Reset();
+        NewRun();
+        foreach (var name in new[] { "characterId", "objectDefence" })
+            typeof(UIDatabaseScript).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        UIDatabaseScript.initObjectDefence = true;
+        Load("Map(7)");
+        Assert.NotNull(GameObject.Find("FutureSoldier(Clone)"));
         Assert.Empty(Errors());
     }
 }
