@@ -1327,8 +1327,9 @@ public class UIDatabaseScript : MonoBehaviour
 		//设置手雷的数量
 		public static void setGrenadesNum (int n)
 		{
-			// This writes only to storage; buy_ToolkitNum["grenades"] keeps the value read in
-			// init.
+			// The stored count and buy_ToolkitNum["grenades"] are kept alike, so a purchase adds to
+			// what is left.
+			buy_ToolkitNum ["grenades"] = n;
 			string tempStr = "toolkits_grenades";
 			PlayerPrefs.SetInt (tempStr, n);
 		}
