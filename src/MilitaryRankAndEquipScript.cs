@@ -159,8 +159,13 @@ public class MilitaryRankAndEquipScript : MonoBehaviour {
 			
 			Debug.Log("equipId = " + equipId);
 			Debug.Log("viceEquipId = " + viceEquipId);
-			// Both slots would hold the same id, so nothing is saved to UIDatabaseScript.
-			if(viceEquipId == equipId) return;
+			// Both slots would hold the same id, so nothing is saved to UIDatabaseScript and both
+			// fields go back to the saved ids.
+			if(viceEquipId == equipId){
+				equipId = UIDatabaseScript.getCurrectEquipId();
+				viceEquipId = UIDatabaseScript.getCurrentViceEquipId();
+				return;
+			}
 			
 			
 			UIDatabaseScript.setCurrectEquipId(equipId);
@@ -319,8 +324,9 @@ public class MilitaryRankAndEquipScript : MonoBehaviour {
 		}
 
 		// Requires currentCharacterTransfrom to be set by replaceCharacter first, and an animation
-		// clip named after the equipment id.
-		playWaitAni(name);
+		// clip named after the equipment id; an empty hand (null, after an unequip) has none.
+		if(name != null)
+			playWaitAni(name);
 	}
 	
 	private void replaceCharacter(string name){
