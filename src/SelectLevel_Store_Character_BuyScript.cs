@@ -334,7 +334,7 @@ public class SelectLevel_Store_Character_BuyScript : MonoBehaviour
     {
 
         // check
-        if (displayDefence == null || displayDefence == null)
+        if (displayPrice == null || displayDefence == null)
             return;
 
         // update force attack and price
@@ -350,9 +350,7 @@ public class SelectLevel_Store_Character_BuyScript : MonoBehaviour
             UIDatabaseScript.setObjectPrice(objectName, objectPrice[initLevel], false);
 
         // update attack
-        if (initLevel > 0 && initLevel <= objectPrice.Length) {
-            // This is guarded by objectPrice.Length, so objectDefence must be at least as long as
-            // objectPrice.
+        if (initLevel > 0 && initLevel <= objectDefence.Length) {
             UIDatabaseScript.setObjectDefence(objectName, objectDefence[initLevel - 1], false);
             this.initObjectDefence = objectDefence[initLevel - 1];
 

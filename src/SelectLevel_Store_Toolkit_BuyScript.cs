@@ -156,7 +156,7 @@ public class SelectLevel_Store_Toolkit_BuyScript : MonoBehaviour
     {
 
         // check
-        if (displayPrice == null || displayPrice == null)
+        if (displayPrice == null || displayAttribute == null)
             return;
 
         // update force attack and price
@@ -177,7 +177,7 @@ public class SelectLevel_Store_Toolkit_BuyScript : MonoBehaviour
             UIDatabaseScript.setObjectPrice(objectName, objectPrice[initLevel], false);
 
         // update attack
-        if (initLevel > 0 && initLevel <= objectPrice.Length) {
+        if (initLevel > 0 && initLevel <= objectAttribute.Length) {
             UIDatabaseScript.setToolkitAttribute(objectName, objectAttribute[initLevel - 1], false);
 
             // update price and attribute to UILabel
