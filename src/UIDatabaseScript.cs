@@ -323,6 +323,13 @@ public class UIDatabaseScript : MonoBehaviour
 		    }else{
 		        viceEquipId = PlayerPrefs.GetString("currentViceEquipId");//副武器
 		    }
+		    
+		    //当前角色
+		    if (!PlayerPrefs.HasKey ("currentCharacter")) {
+		        characterId = "SpecialForces";
+		    } else {
+		        characterId = PlayerPrefs.GetString ("currentCharacter");
+		    }
 		    //初始化newWaveUnlockStatus
 		    newWaveUnlockStatus = new bool[smallWaveLen.Length][];
 		    for (int i = 0; i < smallWaveLen.Length; i++) {
@@ -1320,8 +1327,9 @@ public class UIDatabaseScript : MonoBehaviour
 		//设置手雷的数量
 		public static void setGrenadesNum (int n)
 		{
-			// This writes only to storage; buy_ToolkitNum["grenades"] keeps the value read in
-			// init.
+			// The stored count and buy_ToolkitNum["grenades"] are kept alike, so a purchase adds to
+			// what is left.
+			buy_ToolkitNum ["grenades"] = n;
 			string tempStr = "toolkits_grenades";
 			PlayerPrefs.SetInt (tempStr, n);
 		}
