@@ -224,7 +224,7 @@ public class SelectLevel_Store_Weapon_BuyScript : MonoBehaviour
     {
 
         // check
-        if (displayPrice == null || displayPrice == null)
+        if (displayPrice == null || displayAttack == null)
             return;
 
         // update price and attack
@@ -243,7 +243,7 @@ public class SelectLevel_Store_Weapon_BuyScript : MonoBehaviour
         }
 
         // update attack
-        if (initLevel > 0 && initLevel <= objectPrice.Length) {
+        if (initLevel > 0 && initLevel <= objectAttack.Length) {
             UIDatabaseScript.setEquipAttack(objectName, objectAttack[initLevel - 1], false);
             this.initObjectAttack = objectAttack[initLevel - 1];
 
