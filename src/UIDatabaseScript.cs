@@ -163,6 +163,11 @@ public class UIDatabaseScript : MonoBehaviour
 		//初始化 上关卡经验值
 		private void initPlayerPrefs ()
 		{
+		    // A new save starts from the store's base values: the tables of an earlier game are
+		    // dropped as on a new start, so that SaveMainMenuData writes none of them back.
+		    initeToolkitAttribute = initequipAttack = initObjectDefence = initObjecFireRate = initObjectPrice = initObjectLevelNum = true;
+		    toolkitAttribute = _equipAttack = objectDefence = objecFireRate = objectPrice = null;
+		    objectLevelNum = null;
 		    //设置初始值
 		    currentMoney = 2500;
 		    EverMoney = 2500;

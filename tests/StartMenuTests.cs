@@ -59,10 +59,14 @@ public class StartMenuTests : GameTest
         Assert.Equal(1200f, PlayerPrefs.GetFloat("currentMoney"));
 
         MessageCenter.Instance().CurLevel = 5;
+        UIDatabaseScript.setObjectLevelNum("MP9", 1);
         Type("click Newgame", "click Yes", "wait 1.2");
         Assert.Equal("HowToPlay", Application.loadedLevelName);
         Assert.Equal(0, MessageCenter.Instance().CurLevel);
         Assert.Equal(2500f, PlayerPrefs.GetFloat("currentMoney"));
+        // The store's upgrade of the old game is neither saved again nor kept.
+        Assert.False(PlayerPrefs.HasKey("LevelMP9"));
+        Assert.Equal(0, UIDatabaseScript.getObjectLevelNum("MP9"));
     }
 
     [Fact]
