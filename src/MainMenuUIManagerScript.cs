@@ -225,6 +225,7 @@ public class MainMenuUIManagerScript : MonoBehaviour {
 		turnOffSelectLevel_MissionEvent();
 		turnOffSelectLevel_MapEvent();
 		turnOffSelectLevel_StoreEvent();
+		turnOffSelectLevel_OptionEvent();
 		selectLevelAchievement.setTurnOffTurnOnAchievement(true); // 開成就
 		
 		CameraNoise.SetActiveRecursively(false);
