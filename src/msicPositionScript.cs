@@ -161,7 +161,7 @@ public class msicPositionScript : MonoBehaviour {
 				}
 				transformChildrenPool = waveButton[i].gameObject.GetComponentsInChildren<Transform>();
 				
-				for(int j= 1, k = 0; k < transformArray.Length || j < transformChildrenPool.Length; j++){
+				for(int j= 1, k = 0; k < transformArray.Length && j < transformChildrenPool.Length; j++){
 					if(transformChildrenPool[j] == null || transformArray[k] == null){
 						break;	
 					}
@@ -265,7 +265,7 @@ public class msicPositionScript : MonoBehaviour {
 				}
 				transformChildrenPool = achievementButton[i].gameObject.GetComponentsInChildren<Transform>();
 				
-				for(int j= 1, k = 0; k < transformArray.Length || j < transformChildrenPool.Length; j++){
+				for(int j= 1, k = 0; k < transformArray.Length && j < transformChildrenPool.Length; j++){
 					if(transformChildrenPool[j] == null || transformArray[k] == null){
 						break;	
 					}
