@@ -11,15 +11,14 @@ public class AttributeTitleScript : MonoBehaviour
     void Awake()
     {
         // Components can only be found on an active object, so the prompt is briefly activated to
-        // fetch the label and then hidden again. If it starts active, promptText stays null and
-        // setPromptText does nothing.
+        // fetch the label and then hidden again.
         if(prompt != null)
         {
             if (!prompt.gameObject.active)
             {
                 prompt.gameObject.SetActiveRecursively(true);
-                promptText = prompt.gameObject.GetComponentInChildren<UILabel>();
             }
+            promptText = prompt.gameObject.GetComponentInChildren<UILabel>();
             prompt.gameObject.SetActiveRecursively(false);
         }
     }

@@ -284,8 +284,10 @@ public class msicPositionScript : MonoBehaviour {
 
 	}
 	private void init(){
+		initTopIcon();
 		initRightIcon();
 		initStoreArrow();
+		initStoreContent();
 		initWave();
 		initAchievementButton();
 	}
