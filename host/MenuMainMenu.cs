@@ -23,17 +23,21 @@ public static partial class Scenes
         var root = MenuParts.Root();
         MenuParts.UICamera(root);
 
-        // The character model (turned by dragging or the arrow buttons) and the weapons it can hold.
+        // The character models (each turned by dragging or the arrow buttons, and turned back to its set
+        // facing when shown) and the weapons they can hold.
         var models = Kit.Obj("Characters", null, new Vector3(-1.5f, -1, 5));
         var characters = MenuParts.Characters.Select(name => MainMenuParts.CharacterModel(models.transform, name)).ToArray();
         var judge = Kit.Obj("CharacterCollider", models.transform, new Vector3(0, 1, 0));
         judge.AddComponent<BoxCollider>();
         judge.transform.localScale = new Vector3(1, 2, 1);
-        var rotator = Kit.Obj("RotateCharacter");
-        Kit.Clips(rotator, 1f, "DJ");
-        var rotate = rotator.AddComponent<RotateCharacterScript>();
-        rotate.target = models.transform;
-        rotate.JudgeRotateCharacter = judge.transform;
+        RotateCharacterScript rotate = null;
+        foreach (var character in characters)
+        {
+            var turn = character.gameObject.AddComponent<RotateCharacterScript>();
+            turn.target = character;
+            turn.JudgeRotateCharacter = judge.transform;
+            rotate = rotate ?? turn;
+        }
         MenuParts.Button("RotateLeft", root, "arrow_left", -420, -100).AddComponent<LeftAndRightRotationScript>().name = "left";
         MenuParts.Button("RotateRight", root, "arrow_right", -220, -100).AddComponent<LeftAndRightRotationScript>().name = "right";
 

@@ -169,9 +169,8 @@ public class RotateCharacterScript : MonoBehaviour {
 
 	void OnEnable(){
 
-		// Only the y component is set directly in the quaternion and w is kept, so this is not a
-		// 212.7862 degree Euler angle.
-		gameObject.transform.localRotation = new Quaternion(0,212.7862f,0,gameObject.transform.localRotation.w);
+		// The model is turned back to 212.7862 degrees about y.
+		gameObject.transform.localRotation = Quaternion.Euler(0,212.7862f,0);
 	}
 
 }
