@@ -130,6 +130,9 @@ public static class Program
         // The weapon bench's weapons shown.
         foreach (TestBullet t in UnityEngine.Object.FindObjectsOfType(typeof(TestBullet)))
             Console.WriteLine("  bench: " + string.Join("+", t.weapons.Where(w => w.gameObject.active).Select(w => w.name)) + " shown");
+        // A level's player: the character playing.
+        foreach (Player p in UnityEngine.Object.FindObjectsOfType(typeof(Player)))
+            Console.WriteLine("  player: " + p.gameObject.name.Replace("(Clone)", ""));
         // MainMenu's character model: the one shown, the weapon in its hand (by the weapon's own flag, as Unity 3.5's
         // per-object active shows it under a switched-off hand) and how far it is turned.
         foreach (MilitaryRankAndEquipScript m in UnityEngine.Object.FindObjectsOfType(typeof(MilitaryRankAndEquipScript)))
