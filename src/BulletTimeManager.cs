@@ -44,6 +44,8 @@ public class BulletTimeManager : MonoBehaviour {
     {
         curValue = fullValue;
         curValue *= ratio;
+        // Only a full meter, checked again by EarnEnergy, can trigger.
+        canTrigger = false;
         // Adding zero reuses the clamp, the notice and the UI update for the new value.
         EarnEnergy(0);
     }
@@ -80,7 +82,7 @@ public class BulletTimeManager : MonoBehaviour {
             isTriggering = true;
             //disable trigger notice
             MessageCenter.Instance().ShowBulletTimeNotice(false);
-            StartCoroutine(StartScheme());
+            StartCoroutine("StartScheme");
         }
     }
 
@@ -89,6 +91,8 @@ public class BulletTimeManager : MonoBehaviour {
         // A manual end passes true and switches overlay and camera back at once, unlike the
         // delayed end when the meter runs out.
         MessageCenter.Instance().EndBulletTime(true);
+        // A start still pending would switch overlay and camera on after this end.
+        StopCoroutine("StartScheme");
         isTriggering = false;
         curValue = 0;
         if (timeLine != null)

@@ -517,6 +517,20 @@ public class CombatTests : GameTest, IDisposable
         Type("wait 1");
         Assert.Equal(0.73f * 30, Vector3.Distance(from, At), 1);
         Type("release S");
+
+        // Ended by the player's death within half a second of its start, it leaves the overlay off. The meter is filled
+        // by one rocket on ten gunners out of sight, and the blew man's blast (115) kills.
+        Play("Map(7)", () => { PlayerPrefs.SetFloat("toolkitAttributeHp", 100); PlayerPrefs.SetString("currentViceEquipId", "RGP"); });
+        for (int i = 0; i < 10; i++) Spawn<GunSoldier>("GunSoldier", 100 + 4 * (i / 5), -8 + 4 * (i % 5));
+        Type("key Q", "wait 0.3", "key Mouse0", "wait 1.5");
+        Assert.Equal(1f, Find<UISlider>("InGameUI/Camera/Anchor/InGame/BulletTime").sliderValue, 3);
+        var overlay = Find<BulletTimeManager>("LevelManager").timePlane;
+        var blewMan = Spawn<BlewMan>("BlewMan", 60);
+        while (Vector3.Distance(blewMan.transform.position, At) > 9) Type("wait 0.02");
+        Type("key E", "wait 0.3");
+        Assert.True(player.IsDead());
+        Type("wait 1");
+        Assert.False(overlay.active);
         NoErrors();
     }
 
