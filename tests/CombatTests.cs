@@ -222,6 +222,17 @@ public class CombatTests : GameTest, IDisposable
         Assert.Equal(-30f / 120, Hp(a), 3);  // both take the rocket's 150
         Assert.Equal(-50f / 100, Hp(b), 3);
         Assert.Equal(rocketKills + 2, UIDatabaseScript.GetRPGKillEnemyNum());
+        Assert.True(player.GetComponentInChildren<RocketLauncher>().rocketOnWeapon.active);   // back on while it reloads
+
+        // Switched to while running, the launcher keeps the steps with the legs: they stop with the player, then run back.
+        Type("key Q", "hold W", "wait 0.5", "key Q", "wait 0.3");
+        Assert.Equal("RGP(Clone)", player.GetCurrentWeaponName());
+        Assert.True(player.runSource.audio.isPlaying);
+        Type("release W", "wait 0.3");
+        Assert.False(player.runSource.audio.isPlaying);
+        Type("hold S", "wait 0.3");
+        Assert.True(player.burnSource.audio.isPlaying);
+        Type("release S");
         NoErrors();
     }
 
