@@ -78,11 +78,18 @@ static partial class LevelParts
 
     static GameObject Block(string name, Transform parent, Vector3 position, Vector3 size, Color color)
     {
+        var go = Unseen(name, parent, position, size);
+        Look(go, color);
+        return go;
+    }
+
+    // A block with no renderer: a collider that nothing draws.
+    static GameObject Unseen(string name, Transform parent, Vector3 position, Vector3 size)
+    {
         var go = Kit.Obj(name, parent, position);
         var box = go.AddComponent<BoxCollider>();
         box.size = size;
         box.center = new Vector3(0, size.y / 2, 0);
-        Look(go, color);
         return go;
     }
 

@@ -197,10 +197,11 @@ static partial class LevelParts
         MakeLevel(go, Stage("501", enter), Stage("502", go.AddComponent<KillAllEnemy>()));
     }
 
-    // Defuse two bombs while gunners and blowers keep coming.
+    // Defuse two bombs while gunners and blowers keep coming; an invisible fence closes the road behind the start.
     static void Map4()
     {
         var b = StartBattle(At(0, -200));
+        Unseen("InvisibleFence", b.scene, At(0, -240), new Vector3(100, 40, 4)).layer = LayerOf("Fence");
         Barrel(b, At(-40, -80));
         RandomSpawner(b, At(0, 0), 4, 0, "GunSoldier", 3, "BlewMan", 2);
         var go = LevelObject();

@@ -43,8 +43,8 @@ public class TransparentObstacles : MonoBehaviour
         dicShader = new Dictionary<Renderer, List<string>>();
         dicColor = new Dictionary<Renderer, List<Color>>();
 
-        // Snapshot of the shared materials taken once at startup; renderers created later have no
-        // entry and would fail the dictionary lookup when restored.
+        // Snapshot of the shared materials taken once at startup; other renderers are recorded in
+        // Update when they are first faded.
         var goes = scene.GetComponentsInChildren<Renderer>();
         foreach (var go in goes)
         {
@@ -112,6 +112,21 @@ public class TransparentObstacles : MonoBehaviour
         {
             //射线检测碰撞物件材质支持2个以上，多个材质界面后没有做批量处理汗颜
             Renderer r = h.collider.renderer;
+            // An invisible blocker or trigger volume has nothing to fade.
+            if (r == null)
+            {
+                continue;
+            }
+            // Outside the scene root or made after Awake: its shaders are recorded before fading.
+            if (!dicShader.ContainsKey(r))
+            {
+                var list = new List<string>();
+                foreach (var m in r.sharedMaterials)
+                {
+                    list.Add(m.shader.name);
+                }
+                dicShader.Add(r, list);
+            }
             // Reading materials makes per-renderer material instances, so changing the shader here
             // leaves other objects that share the asset untouched.
             Material[] ms = r.materials;
@@ -147,7 +162,7 @@ public class TransparentObstacles : MonoBehaviour
             List<string> shaders = dicShader[to.renderer];
 
             // Assumes the instance array is in the same order and length as the shared materials
-            // recorded in Awake.
+            // recorded for it.
             for (int i = 0; i < ms.Length; i++)
             {
                 //换回原来的材质球

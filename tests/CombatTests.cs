@@ -598,6 +598,19 @@ public class CombatTests : GameTest, IDisposable
         Type("hold W", "wait 0.5", "release W");
         Assert.Equal("Diffuse", wall.material.shader.name);
         Assert.Equal(1f, wall.material.color.a);
+
+        // A barrel set down behind the player, outside the scene root, fades as well and comes back as he walks on.
+        var barrel = Barrel(-7).renderer;
+        Type("wait 0.1");
+        Assert.Equal("Transparent/Diffuse", barrel.material.shader.name);
+        Type("hold W", "wait 0.5", "release W");
+        Assert.Equal("Diffuse", barrel.material.shader.name);
+        Assert.Equal(1f, barrel.material.color.a);
+
+        // Map(4)'s invisible fence behind the start (a collider that nothing draws) stops the player and has nothing to fade.
+        Play("Map(4)");
+        Type("hold S", "wait 3", "release S");
+        Assert.True(At.z > -240 && Camera.main.transform.position.z < -242);
         NoErrors();
     }
 
