@@ -96,8 +96,7 @@ public class Armor : Enemy {
     {
         curHP -= bd.damage;
 
-        // Death needs curHP to drop below zero, so exactly 0 survives.
-        if (curHP < 0)
+        if (curHP <= 0)
         {
             Dead();
         }

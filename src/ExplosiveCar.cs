@@ -20,10 +20,10 @@ public class ExplosiveCar : Explosive
         if (!exploed)
         {
             isAttacked = true;
+            renderer.material.color = attackedColor;
         }
 
         curHP -= damage;
-        renderer.material.color = attackedColor;
         attackedTime = Time.time;
 
         if (curHP <= 0.0f && !exploed)

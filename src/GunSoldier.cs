@@ -123,9 +123,9 @@ public class GunSoldier : Soldier
 		MessageCenter.Instance().CreateBullet(b);
 
 		bulletShooted ++;
-		// The counter resets only after exceeding bulletNumber, so each burst fires bulletNumber +
-		// 1 bullets; with bulletNumber 3, four shots come before the reload.
-		if (bulletShooted > bulletNumber)
+		// The counter resets once it reaches bulletNumber, so each burst fires bulletNumber
+		// bullets before the reload.
+		if (bulletShooted >= bulletNumber)
 		{
 			bulletShooted = 0;
 			reloadTimer = 0;

@@ -99,6 +99,14 @@ public class CombatTests : GameTest, IDisposable
         Assert.Empty(Errors());
     }
 
+    // A soldier with one attack clip and one idle clip, fewer than its two hit reactions.
+    static T OneAttack<T>(T soldier) where T : Soldier
+    {
+        soldier.attackAnimations = soldier.attackAnimations.Take(1).ToArray();
+        soldier.idleAnimations = soldier.idleAnimations.Take(1).ToArray();
+        return soldier;
+    }
+
     [Fact]
     public void WasdMovesThePlayerAlongTheCameraAtTheSavedSpeedOnTheGround()
     {
@@ -313,19 +321,20 @@ public class CombatTests : GameTest, IDisposable
     {
         Play("Map(7)");
         int grenadiers = UIDatabaseScript.GetKillGrenadeSoldierNum();
-        // The gunner fires bursts of four bullets (8 each, less the defence of 5), two seconds apart.
+        // The gunner fires bursts of three bullets (8 each, less the defence of 5), two seconds apart.
         var gunner = Spawn<GunSoldier>("GunSoldier", 50);
         Type("wait 1.2");
-        Assert.Equal(12f, Lost);
+        Assert.Equal(9f, Lost);
         Type("wait 1.2");
-        Assert.Equal(12f, Lost);
+        Assert.Equal(9f, Lost);
         Type("wait 1.6");
-        Assert.Equal(24f, Lost);
+        Assert.Equal(18f, Lost);
         Shoot(gunner);
 
-        // The close soldier runs up and strikes on its attack clip's event: 40 less 5.
+        // The close soldier runs up and strikes on its attack clip's event: 40 less 5. It, the axeman and the grenadier
+        // have one attack clip each.
         float before = Lost;
-        var close = Spawn<CloseSoldier>("CloseSoldier", 60);
+        var close = OneAttack(Spawn<CloseSoldier>("CloseSoldier", 60));
         Type("wait 4");
         Assert.InRange(Vector3.Distance(close.transform.position, At), 9f, 10f);
         Assert.True(Lost - before >= 35 && (Lost - before) % 35 == 0);
@@ -333,7 +342,7 @@ public class CombatTests : GameTest, IDisposable
 
         // The axeman winds up, dashes at eight times its pace, then swings: 50 less 5.
         before = Lost;
-        var axeman = Spawn<Axeman>("Axeman", 60);
+        var axeman = OneAttack(Spawn<Axeman>("Axeman", 60));
         float start = Time.time;
         while (Vector3.Distance(axeman.transform.position, At) > 12.5f && Time.time - start < 6) Type("wait 0.02");
         Assert.InRange(Time.time - start, 0.8f, 1.6f);
@@ -341,14 +350,16 @@ public class CombatTests : GameTest, IDisposable
         Assert.Equal(45f, Lost - before);
         Shoot(axeman);
 
-        // The grenadier stops at its range and lobs a grenade that bursts by the player: 60 less 5.
+        // The grenadier stops at its range and lobs a grenade every three seconds that bursts by the player: 60 less 5.
         before = Lost;
-        var grenadier = Spawn<GrenadeSoldier>("GrenadeSoldier", 60);
+        var grenadier = OneAttack(Spawn<GrenadeSoldier>("GrenadeSoldier", 60));
         start = Time.time;
         while (Count<GrenadeParabolaEnemy>() == 0 && Time.time - start < 6) Type("wait 0.02");
         Assert.InRange(Vector3.Distance(grenadier.transform.position, At), 36f, 38f);
         Type("wait 2");
         Assert.Equal(55f, Lost - before);
+        Type("wait 3");
+        Assert.Equal(110f, Lost - before);
         Shoot(grenadier);
         Assert.Equal(grenadiers + 1, UIDatabaseScript.GetKillGrenadeSoldierNum());
 

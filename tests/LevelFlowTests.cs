@@ -360,6 +360,7 @@ public class LevelFlowTests : GameTest
         // The patrol's route points stay done: the kills alone win.
         Fight(() => Status != InGameUIMain.UI_STATUS.UI_INGAME, 60);
         WaitFor(InGameUIMain.UI_STATUS.UI_WIN, 8);
+        Type("wait 0.5");
         Assert.Equal("4", Text("Win/KillNum"));
         Assert.Empty(Errors());
     }
