@@ -416,60 +416,60 @@ public class Player : Character
 				}
 			}
 		}
-				
-		//sounds		
-		if(moveState != lastMoveState)
-		{
-			switch(moveState)
-			{
-				case MoveState.Run:
-					if(runSource != null)
-						runSource.Play();
-					if(burnSource != null)
-						burnSource.Stop();
-					break;
-				case MoveState.Burn:
-					if(burnSource != null)
-						burnSource.Play();
-					if(runSource != null)
-						runSource.Stop();
-					break;
-				case MoveState.Idle:
-					if(runSource != null)
-						runSource.Stop();
-					if(burnSource != null)
-						burnSource.Stop();
-					break;
-			}
-		}
-		
-		lastMoveState = moveState;
 					
-		// The attack effect and audio are ended only once the interval has elapsed, so a held
-		// trigger keeps them running between shots.
-		if(startAttackEffect == false)
-			return;
-		
-		if(changeBullet == true)
-		{
-			if (intervalTimer > attackInterval)
+			//sounds		
+			if(moveState != lastMoveState)
 			{
-				weapons[curEquipWeaponIndex].EndAttackAudio(); //end useful one...
-				startAttackEffect = false;					
+				switch(moveState)
+				{
+					case MoveState.Run:
+						if(runSource != null)
+							runSource.Play();
+						if(burnSource != null)
+							burnSource.Stop();
+						break;
+					case MoveState.Burn:
+						if(burnSource != null)
+							burnSource.Play();
+						if(runSource != null)
+							runSource.Stop();
+						break;
+					case MoveState.Idle:
+						if(runSource != null)
+							runSource.Stop();
+						if(burnSource != null)
+							burnSource.Stop();
+						break;
+				}
 			}
-			// Called every frame during reload regardless of the interval.
-			weapons[curEquipWeaponIndex].EndAttackEffect(); //useless, just for the empty bullet
-		}
-		else if(animationType == 0 || animationType == 3)
-		{
-			//attack show
-			if(!GameInput.Instance().Fire() && !changeBullet && intervalTimer > attackInterval)
+			
+			lastMoveState = moveState;
+						
+			// The attack effect and audio are ended only once the interval has elapsed, so a held
+			// trigger keeps them running between shots.
+			if(startAttackEffect == false)
+				return;
+			
+			if(changeBullet == true)
 			{
-				weapons[curEquipWeaponIndex].EndAttackAudio();	
-				weapons[curEquipWeaponIndex].EndAttackEffect();
-				startAttackEffect = false;
+				if (intervalTimer > attackInterval)
+				{
+					weapons[curEquipWeaponIndex].EndAttackAudio(); //end useful one...
+					startAttackEffect = false;					
+				}
+				// Called every frame during reload regardless of the interval.
+				weapons[curEquipWeaponIndex].EndAttackEffect(); //useless, just for the empty bullet
 			}
-		}
+			else if(animationType == 0 || animationType == 3)
+			{
+				//attack show
+				if(!GameInput.Instance().Fire() && !changeBullet && intervalTimer > attackInterval)
+				{
+					weapons[curEquipWeaponIndex].EndAttackAudio();	
+					weapons[curEquipWeaponIndex].EndAttackEffect();
+					startAttackEffect = false;
+				}
+			}
 	}
 
 	void UpdateAnimationType(int weaponIndex)
