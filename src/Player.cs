@@ -415,6 +415,7 @@ public class Player : Character
 					moveState = MoveState.Idle;
 				}
 			}
+		}
 					
 			//sounds		
 			if(moveState != lastMoveState)
@@ -469,7 +470,6 @@ public class Player : Character
 					startAttackEffect = false;
 				}
 			}
-		}
 	}
 
 	void UpdateAnimationType(int weaponIndex)

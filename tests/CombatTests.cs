@@ -99,6 +99,14 @@ public class CombatTests : GameTest, IDisposable
         Assert.Empty(Errors());
     }
 
+    // A soldier with one attack clip and one idle clip, fewer than its two hit reactions.
+    static T OneAttack<T>(T soldier) where T : Soldier
+    {
+        soldier.attackAnimations = soldier.attackAnimations.Take(1).ToArray();
+        soldier.idleAnimations = soldier.idleAnimations.Take(1).ToArray();
+        return soldier;
+    }
+
     [Fact]
     public void WasdMovesThePlayerAlongTheCameraAtTheSavedSpeedOnTheGround()
     {
@@ -222,6 +230,17 @@ public class CombatTests : GameTest, IDisposable
         Assert.Equal(-30f / 120, Hp(a), 3);  // both take the rocket's 150
         Assert.Equal(-50f / 100, Hp(b), 3);
         Assert.Equal(rocketKills + 2, UIDatabaseScript.GetRPGKillEnemyNum());
+        Assert.True(player.GetComponentInChildren<RocketLauncher>().rocketOnWeapon.active);   // back on while it reloads
+
+        // Switched to while running, the launcher keeps the steps with the legs: they stop with the player, then run back.
+        Type("key Q", "hold W", "wait 0.5", "key Q", "wait 0.3");
+        Assert.Equal("RGP(Clone)", player.GetCurrentWeaponName());
+        Assert.True(player.runSource.audio.isPlaying);
+        Type("release W", "wait 0.3");
+        Assert.False(player.runSource.audio.isPlaying);
+        Type("hold S", "wait 0.3");
+        Assert.True(player.burnSource.audio.isPlaying);
+        Type("release S");
         NoErrors();
     }
 
@@ -302,19 +321,20 @@ public class CombatTests : GameTest, IDisposable
     {
         Play("Map(7)");
         int grenadiers = UIDatabaseScript.GetKillGrenadeSoldierNum();
-        // The gunner fires bursts of four bullets (8 each, less the defence of 5), two seconds apart.
+        // The gunner fires bursts of three bullets (8 each, less the defence of 5), two seconds apart.
         var gunner = Spawn<GunSoldier>("GunSoldier", 50);
         Type("wait 1.2");
-        Assert.Equal(12f, Lost);
+        Assert.Equal(9f, Lost);
         Type("wait 1.2");
-        Assert.Equal(12f, Lost);
+        Assert.Equal(9f, Lost);
         Type("wait 1.6");
-        Assert.Equal(24f, Lost);
+        Assert.Equal(18f, Lost);
         Shoot(gunner);
 
-        // The close soldier runs up and strikes on its attack clip's event: 40 less 5.
+        // The close soldier runs up and strikes on its attack clip's event: 40 less 5. It, the axeman and the grenadier
+        // have one attack clip each.
         float before = Lost;
-        var close = Spawn<CloseSoldier>("CloseSoldier", 60);
+        var close = OneAttack(Spawn<CloseSoldier>("CloseSoldier", 60));
         Type("wait 4");
         Assert.InRange(Vector3.Distance(close.transform.position, At), 9f, 10f);
         Assert.True(Lost - before >= 35 && (Lost - before) % 35 == 0);
@@ -322,7 +342,7 @@ public class CombatTests : GameTest, IDisposable
 
         // The axeman winds up, dashes at eight times its pace, then swings: 50 less 5.
         before = Lost;
-        var axeman = Spawn<Axeman>("Axeman", 60);
+        var axeman = OneAttack(Spawn<Axeman>("Axeman", 60));
         float start = Time.time;
         while (Vector3.Distance(axeman.transform.position, At) > 12.5f && Time.time - start < 6) Type("wait 0.02");
         Assert.InRange(Time.time - start, 0.8f, 1.6f);
@@ -330,14 +350,16 @@ public class CombatTests : GameTest, IDisposable
         Assert.Equal(45f, Lost - before);
         Shoot(axeman);
 
-        // The grenadier stops at its range and lobs a grenade that bursts by the player: 60 less 5.
+        // The grenadier stops at its range and lobs a grenade every three seconds that bursts by the player: 60 less 5.
         before = Lost;
-        var grenadier = Spawn<GrenadeSoldier>("GrenadeSoldier", 60);
+        var grenadier = OneAttack(Spawn<GrenadeSoldier>("GrenadeSoldier", 60));
         start = Time.time;
         while (Count<GrenadeParabolaEnemy>() == 0 && Time.time - start < 6) Type("wait 0.02");
         Assert.InRange(Vector3.Distance(grenadier.transform.position, At), 36f, 38f);
         Type("wait 2");
         Assert.Equal(55f, Lost - before);
+        Type("wait 3");
+        Assert.Equal(110f, Lost - before);
         Shoot(grenadier);
         Assert.Equal(grenadiers + 1, UIDatabaseScript.GetKillGrenadeSoldierNum());
 
@@ -517,6 +539,20 @@ public class CombatTests : GameTest, IDisposable
         Type("wait 1");
         Assert.Equal(0.73f * 30, Vector3.Distance(from, At), 1);
         Type("release S");
+
+        // Ended by the player's death within half a second of its start, it leaves the overlay off. The meter is filled
+        // by one rocket on ten gunners out of sight, and the blew man's blast (115) kills.
+        Play("Map(7)", () => { PlayerPrefs.SetFloat("toolkitAttributeHp", 100); PlayerPrefs.SetString("currentViceEquipId", "RGP"); });
+        for (int i = 0; i < 10; i++) Spawn<GunSoldier>("GunSoldier", 100 + 4 * (i / 5), -8 + 4 * (i % 5));
+        Type("key Q", "wait 0.3", "key Mouse0", "wait 1.5");
+        Assert.Equal(1f, Find<UISlider>("InGameUI/Camera/Anchor/InGame/BulletTime").sliderValue, 3);
+        var overlay = Find<BulletTimeManager>("LevelManager").timePlane;
+        var blewMan = Spawn<BlewMan>("BlewMan", 60);
+        while (Vector3.Distance(blewMan.transform.position, At) > 9) Type("wait 0.02");
+        Type("key E", "wait 0.3");
+        Assert.True(player.IsDead());
+        Type("wait 1");
+        Assert.False(overlay.active);
         NoErrors();
     }
 
@@ -573,6 +609,19 @@ public class CombatTests : GameTest, IDisposable
         Type("hold W", "wait 0.5", "release W");
         Assert.Equal("Diffuse", wall.material.shader.name);
         Assert.Equal(1f, wall.material.color.a);
+
+        // A barrel set down behind the player, outside the scene root, fades as well and comes back as he walks on.
+        var barrel = Barrel(-7).renderer;
+        Type("wait 0.1");
+        Assert.Equal("Transparent/Diffuse", barrel.material.shader.name);
+        Type("hold W", "wait 0.5", "release W");
+        Assert.Equal("Diffuse", barrel.material.shader.name);
+        Assert.Equal(1f, barrel.material.color.a);
+
+        // Map(4)'s invisible fence behind the start (a collider that nothing draws) stops the player and has nothing to fade.
+        Play("Map(4)");
+        Type("hold S", "wait 3", "release S");
+        Assert.True(At.z > -240 && Camera.main.transform.position.z < -242);
         NoErrors();
     }
 
