@@ -130,6 +130,9 @@ public static class Program
         // The weapon bench's weapons shown.
         foreach (TestBullet t in UnityEngine.Object.FindObjectsOfType(typeof(TestBullet)))
             Console.WriteLine("  bench: " + string.Join("+", t.weapons.Where(w => w.gameObject.active).Select(w => w.name)) + " shown");
+        // A level's bullet-time overlay on the camera, while it is shown.
+        foreach (BulletTimeManager b in UnityEngine.Object.FindObjectsOfType(typeof(BulletTimeManager)))
+            if (b.timePlane != null && b.timePlane.active) Console.WriteLine("  bullet-time overlay shown");
         // A level's player: the character playing.
         foreach (Player p in UnityEngine.Object.FindObjectsOfType(typeof(Player)))
             Console.WriteLine("  player: " + p.gameObject.name.Replace("(Clone)", ""));
