@@ -331,7 +331,7 @@ public class UIDatabaseScript : MonoBehaviour
 		    
 		    //当前角色
 		    if (!PlayerPrefs.HasKey ("currentCharacter")) {
-		        characterId = "SpecialForces";
+		        characterId = characters [0].name;
 		    } else {
 		        characterId = PlayerPrefs.GetString ("currentCharacter");
 		    }
