@@ -96,12 +96,9 @@ static partial class LevelParts
     // A trigger box that ray casts pass through (layer "Ignore Raycast").
     static GameObject TriggerBox(string name, Transform parent, Vector3 position, Vector3 size)
     {
-        var go = Kit.Obj(name, parent, position);
+        var go = Unseen(name, parent, position, size);
         go.layer = LayerOf("Ignore Raycast");
-        var box = go.AddComponent<BoxCollider>();
-        box.isTrigger = true;
-        box.size = size;
-        box.center = new Vector3(0, size.y / 2, 0);
+        go.GetComponent<BoxCollider>().isTrigger = true;
         return go;
     }
 
