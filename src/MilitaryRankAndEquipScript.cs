@@ -402,7 +402,7 @@ public class MilitaryRankAndEquipScript : MonoBehaviour {
 		}
 		
 		if(!PlayerPrefs.HasKey("currentCharacter")){
-			characterId = (string)character[0].name;
+			characterId = character[0].name;
 		}else{
 			characterId = PlayerPrefs.GetString("currentCharacter");
 		}
