@@ -142,7 +142,7 @@ public class SelectLevel_Store_Weapon_BuyScript : MonoBehaviour
         if (have) {
             int starCounter = 0;
             for (int i = 0; i < star.Length; i++) {
-                if (star[i].spriteName.ToString().Contains("light")) {
+                if (star[i].spriteName.Contains("light")) {
                     starCounter += 1;
                 }
                 else {
