@@ -248,15 +248,15 @@ public class MilitaryRankAndEquipScript : MonoBehaviour {
 	// It work with the SelectLevel_Store_Weapon_PreviewScript and SelectLevel_Store_Character_PreviewScript script and OnMouseOver and OnMouseExit Event Method.
 	//******
 	public void setPreviewObject(Object other,int n){
-		SelectLevel_Store_Weapon_PreviewScript _preview = null;
-		SelectLevel_Store_Character_PreviewScript _preview_2 = null;
+		SelectLevel_Store_Weapon_PreviewScript weaponPreview = null;
+		SelectLevel_Store_Character_PreviewScript characterPreview = null;
 		
 		if(n == 0){
-			_preview = other as SelectLevel_Store_Weapon_PreviewScript;
-			previewEquip(_preview.objectName);
+			weaponPreview = other as SelectLevel_Store_Weapon_PreviewScript;
+			previewEquip(weaponPreview.objectName);
 		}else if(n == 2){
-			_preview_2 = other as SelectLevel_Store_Character_PreviewScript;
-			previewCharacter(_preview_2.objectName);
+			characterPreview = other as SelectLevel_Store_Character_PreviewScript;
+			previewCharacter(characterPreview.objectName);
 		}
 	}
 
