@@ -72,7 +72,7 @@ public class RotateCharacterScript : MonoBehaviour {
 		
 		right = false;
 
-		rotateJudge_2 = false;
+		dragRotateJudge = false;
 	}
 	
 	/*
@@ -85,8 +85,8 @@ public class RotateCharacterScript : MonoBehaviour {
 		target.Rotate(transform.up.normalized,speed * -20);
 	}
 
-	bool rotateJudge_2;
-	private void rotateCharacter_2(){
+	bool dragRotateJudge;
+	private void dragRotateCharacter(){
 
 		if(Input.GetMouseButtonDown(0)){
 
@@ -99,17 +99,17 @@ public class RotateCharacterScript : MonoBehaviour {
 				if(hit.transform.name == JudgeRotateCharacter.name){
 					
 					
-					rotateJudge_2 = true;
+					dragRotateJudge = true;
 				}
 			}
 
 		}
 
 		if(Input.GetMouseButtonUp(0)){
-			rotateJudge_2 = false;
+			dragRotateJudge = false;
 		}
 
-		if(rotateJudge_2){
+		if(dragRotateJudge){
 
 			// Rotation follows horizontal mouse movement scaled by -20 each frame while held.
 			target.Rotate(transform.up.normalized,Input.GetAxis("Mouse X") * -20);
@@ -154,7 +154,7 @@ public class RotateCharacterScript : MonoBehaviour {
 
 		// Drag rotation is allowed only after the tutorial-complete key exists in PlayerPrefs.
 		if(PlayerPrefs.HasKey("completeHowToPlay")){
-			rotateCharacter_2();
+			dragRotateCharacter();
 		}
 
 
