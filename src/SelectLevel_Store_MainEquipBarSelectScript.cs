@@ -7,7 +7,7 @@ public class SelectLevel_Store_MainEquipBarSelectScript : MonoBehaviour
     private ButtonScript button;
 
     private UISprite UiSprite;
-    private string str;
+    private string defaultSprite;
 
     private void Awake ()
     {
@@ -18,7 +18,7 @@ public class SelectLevel_Store_MainEquipBarSelectScript : MonoBehaviour
         UiSprite = this.gameObject.GetComponentInChildren<UISprite>();
         // Remembers the sprite set in the scene, so it can be restored when the other bar is
         // selected.
-        this.str = UiSprite.spriteName;
+        this.defaultSprite = UiSprite.spriteName;
     }
 
     private void OnClick ()
@@ -40,10 +40,10 @@ public class SelectLevel_Store_MainEquipBarSelectScript : MonoBehaviour
         }
         else {
             // The remembered sprite is restored for every state.
-            UiSprite.spriteName = this.str;
-            UIButton.normalSprite = this.str;
-            UIButton.pressedSprite = this.str;
-            UIButton.hoverSprite = this.str;
+            UiSprite.spriteName = this.defaultSprite;
+            UIButton.normalSprite = this.defaultSprite;
+            UIButton.pressedSprite = this.defaultSprite;
+            UIButton.hoverSprite = this.defaultSprite;
         }
     }
 }
