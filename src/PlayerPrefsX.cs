@@ -59,13 +59,13 @@ public static class PlayerPrefsX
         {
             // Splits on the '|' character; an element that does not parse throws from the
             // conversion.
-            string[] array = PlayerPrefs.GetString(key).Split("|"[0]);
-            bool[] array2 = new bool[array.Length];
-            for (int i = 0; i < array.Length; i++)
+            string[] stringArray = PlayerPrefs.GetString(key).Split("|"[0]);
+            bool[] boolArray = new bool[stringArray.Length];
+            for (int i = 0; i < stringArray.Length; i++)
             {
-                array2[i] = Convert.ToBoolean(array[i]);
+                boolArray[i] = Convert.ToBoolean(stringArray[i]);
             }
-            return array2;
+            return boolArray;
         }
         // A missing key gives an empty array, not null.
         return new bool[0];
@@ -117,14 +117,14 @@ public static class PlayerPrefsX
     {
         if (PlayerPrefs.HasKey(key))
         {
-            string[] array = PlayerPrefs.GetString(key).Split("|"[0]);
-            int[] array2 = new int[array.Length];
-            for (int i = 0; i < array.Length; i++)
+            string[] stringArray = PlayerPrefs.GetString(key).Split("|"[0]);
+            int[] intArray = new int[stringArray.Length];
+            for (int i = 0; i < stringArray.Length; i++)
             {
                 // An element that is not a valid integer throws from the conversion.
-                array2[i] = Convert.ToInt32(array[i]);
+                intArray[i] = Convert.ToInt32(stringArray[i]);
             }
-            return array2;
+            return intArray;
         }
         return new int[0];
     }
@@ -174,14 +174,14 @@ public static class PlayerPrefsX
     {
         if (PlayerPrefs.HasKey(key))
         {
-            string[] array = PlayerPrefs.GetString(key).Split("|"[0]);
-            float[] array2 = new float[array.Length];
-            for (int i = 0; i < array.Length; i++)
+            string[] stringArray = PlayerPrefs.GetString(key).Split("|"[0]);
+            float[] floatArray = new float[stringArray.Length];
+            for (int i = 0; i < stringArray.Length; i++)
             {
                 // An element that is not a valid number throws from the conversion.
-                array2[i] = Convert.ToSingle(array[i]);
+                floatArray[i] = Convert.ToSingle(stringArray[i]);
             }
-            return array2;
+            return floatArray;
         }
         return new float[0];
     }
