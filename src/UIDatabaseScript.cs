@@ -343,12 +343,12 @@ public class UIDatabaseScript : MonoBehaviour
 		        for (int j = 0; j < smallWaveLen[i]; j++) {
 		            // The key is "big_small", for example "0_0" or "2_5". setNewWaveUnlockStatus
 		            // and UnlockWave write the same format.
-		            string Temparary_Index = i.ToString() + "_" + j.ToString();
+		            string index = i.ToString() + "_" + j.ToString();
 		
 		            // Entries are written with bool.ToString, which gives "True" or "False", so
 		            // the compare must use the capital T. A missing key reads as empty and so
 		            // counts as locked.
-		            if (PlayerPrefs.GetString(Temparary_Index).Equals("True")) {
+		            if (PlayerPrefs.GetString(index).Equals("True")) {
 		                setNewWaveUnlockStatus (i, j, true);
 		            } else {
 		                setNewWaveUnlockStatus (i, j, false);
@@ -1904,7 +1904,7 @@ public class UIDatabaseScript : MonoBehaviour
 		private void OnApplicationQuit ()
 		{
 			if (!PlayerPrefs.HasKey ("completeHowToPlay")) {
-				string t = getCurrentSelectLanguage ();
+				string language = getCurrentSelectLanguage ();
 				// With no "completeHowToPlay" key, every saved value is wiped on quit and only the
 				// language and two marker keys are kept, so the next launch finds no "init" key
 				// and writes first-run defaults again.
@@ -1913,7 +1913,7 @@ public class UIDatabaseScript : MonoBehaviour
 				// Each call to initPlayerPrefs sets "toolkits_grenades" to 5, so any run that ends
 				// in the wipe above also starts the next run with five grenades again.
 				PlayerPrefs.SetInt ("completeHowToPlay_1", 1);
-				PlayerPrefs.SetString ("setCurrentSelectLanguage", t);
+				PlayerPrefs.SetString ("setCurrentSelectLanguage", language);
 			} else {
 				// The "C" key is written only at the end of init, so this save runs only after
 				// init has finished at least once.
