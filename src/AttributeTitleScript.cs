@@ -25,7 +25,6 @@ public class AttributeTitleScript : MonoBehaviour
     void OnMouseOver()
     {
         prompt.gameObject.SetActiveRecursively(true);
-        Vector3 pos = Input.mousePosition;
         float width = Screen.width;
         float height = Screen.height;
         Vector3 mousePos = new Vector3(Input.mousePosition.x - width / 2, Input.mousePosition.y - height / 2, prompt.localPosition.z);
