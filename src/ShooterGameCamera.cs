@@ -299,7 +299,7 @@ public class ShooterGameCamera : MonoBehaviour
         playerForward.y = 0;
         bool isAim = false;
         hitFlag = false;
-        RaycastHit s = new RaycastHit();
+        RaycastHit nearestHit = new RaycastHit();
         foreach (RaycastHit hit in hits)
         {
             Vector3 birthToTarget = hit.point - birth.position;
@@ -313,7 +313,7 @@ public class ShooterGameCamera : MonoBehaviour
             {
                 shortestDistance = hit.distance;
                 isAim = true;
-                s = hit;
+                nearestHit = hit;
             }
         }
 
@@ -324,7 +324,7 @@ public class ShooterGameCamera : MonoBehaviour
             // units out.
             shortestDistance = Mathf.Max(5.0f, targetDistance);
         }
-        else if (LayerMask.LayerToName(s.transform.gameObject.layer) == "Enemy")
+        else if (LayerMask.LayerToName(nearestHit.transform.gameObject.layer) == "Enemy")
         {
             // The aim reticle and enemy lock for player bullets both depend on the nearest valid
             // hit being on the Enemy layer.
