@@ -10,10 +10,10 @@ public class GrenadeParabolaEnemy : GrenadeParabola
     {
         lastPos = transform.position;
 
-        mask = (LayerMask)(1 << LayerMask.NameToLayer("Player"));
+        mask = 1 << LayerMask.NameToLayer("Player");
         mask |= 1 << LayerMask.NameToLayer("Ignore Raycast");
         // Inverted so the raycast hits every layer except those two.
-        mask = ~(int)mask;
+        mask = ~mask;
     }
 
     protected override void Update()

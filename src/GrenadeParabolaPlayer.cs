@@ -22,7 +22,7 @@ public class GrenadeParabolaPlayer : GrenadeParabola {
         float dist = delta.magnitude;
 
         RaycastHit rayHit;
-        if (Physics.Raycast(lastPos, delta, out rayHit, dist, (int)mask))
+        if (Physics.Raycast(lastPos, delta, out rayHit, dist, mask))
         {
             GameObject.Instantiate(explosionPrefab, transform.position, Quaternion.identity);
             // Damage is centred on lastPos, the start of the swept segment, not the point where
