@@ -45,10 +45,10 @@ public class TransparentObstacles : MonoBehaviour
 
         // Snapshot of the shared materials taken once at startup; other renderers are recorded in
         // Update when they are first faded.
-        var goes = scene.GetComponentsInChildren<Renderer>();
-        foreach (var go in goes)
+        var renderers = scene.GetComponentsInChildren<Renderer>();
+        foreach (var r in renderers)
         {
-            var materials = go.sharedMaterials;
+            var materials = r.sharedMaterials;
 
             var list = new List<string>();
             var colors = new List<Color>();
@@ -67,8 +67,8 @@ public class TransparentObstacles : MonoBehaviour
 
             // Add throws on a duplicate key, so each renderer must appear only once under the
             // scene root.
-            dicShader.Add(go, list);
-            dicColor.Add(go, colors);
+            dicShader.Add(r, list);
+            dicColor.Add(r, colors);
         }
     }
 
