@@ -9,15 +9,15 @@ public class BulletDamage
     public Vector3 hitPoint;
     public bool headShoot;
     /// <summary>
-    /// h marks a head hit; Bullet sets it together with doubled damage.
+    /// head marks a head hit; Bullet sets it together with doubled damage.
     /// </summary>
-    public BulletDamage(string g, Vector3 b, float d,Vector3 p,bool h=false)
+    public BulletDamage(string gun, Vector3 birth, float amount,Vector3 point,bool head=false)
     {
-        gunName = g;
-        birthPoint = b;
-        damage = d;
-        hitPoint = p;
-        headShoot = h;
+        gunName = gun;
+        birthPoint = birth;
+        damage = amount;
+        hitPoint = point;
+        headShoot = head;
     }
 }
 
