@@ -1,7 +1,7 @@
 // The level scenes: HowToPlay, Map(2) to Map(12) (the level buttons' scenes, Map(2) also the cut scene's) and the
 // weapon test bench TestBullet. Each Map lays out its Level (mission steps and their missions), spawners and props on
 // the shared parts of LevelParts.cs; between them the levels reach every mission type, finite and endless waves,
-// every spawner, enemy type and pickup. Hint keys 500-513 (see the report for their texts).
+// every spawner, enemy type and pickup. Hint keys 500-513.
 using System;
 using UnityEngine;
 

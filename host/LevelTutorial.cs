@@ -1,5 +1,5 @@
 // The tutorial level HowToPlay (HowToPlayInSceneScript and its step scripts on the shared level parts) and the
-// weapon test bench TestBullet. Tutorial text keys 570-582 (see the report for their texts).
+// weapon test bench TestBullet. Tutorial text keys 570-582.
 using UnityEngine;
 
 static partial class LevelParts
