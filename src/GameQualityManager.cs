@@ -81,7 +81,7 @@ public class GameQualityManager
             {
                 // Only exact aspect-ratio matches are kept, so near ratios such as 1366x768
                 // against 16:9 are excluded.
-                if (Mathf.Abs(((float)(res.width) / (float)(res.height)) - fitAspectRatio) < float.Epsilon)
+                if (Mathf.Abs(((float)(res.width) / res.height) - fitAspectRatio) < float.Epsilon)
                 {
                     fitResolutions.Add(res);
                 }
