@@ -114,8 +114,7 @@ public class DataCollector
     /// </summary>
     public int GetTotalScore()
     {
-        int _score = enemyKillScore + headShotScore;
-        return _score;
+        return enemyKillScore + headShotScore;
     }
 
     public float GetCash()
