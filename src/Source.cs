@@ -55,7 +55,6 @@ public class Source : MonoBehaviour
 		if (obj == null)
 			return;
 		
-		AudioClip clip = obj as AudioClip;
 		audio.loop = loop;
 		
 		if (audio.loop)
