@@ -71,9 +71,7 @@ public class AssetBundleManager
 					throw new Exception("WWW download:" + www.error);
 				}
 				
-				AssetBundle abRef = new AssetBundle();
-				
-				abRef = www.assetBundle;
+				AssetBundle abRef = www.assetBundle;
 				
 				// Another download of the same key may have finished while this one waited.
 				if (dictAssetBundleRefs.ContainsKey(keyName))
