@@ -18,21 +18,21 @@ public class LevelManager : MonoBehaviour
     void Awake()
     {
         // The saved character index picks the prefab; it must be inside playerPrefab's range.
-        int num = UIDatabaseScript.getCurrentSelectCharacterNum();
+        int characterNum = UIDatabaseScript.getCurrentSelectCharacterNum();
 
-        player = Instantiate(playerPrefab[num], playerSpawnPoint.Point, playerSpawnPoint.transform.localRotation) as GameObject;
-        Player player1 = player.GetComponent<Player>();
+        player = Instantiate(playerPrefab[characterNum], playerSpawnPoint.Point, playerSpawnPoint.transform.localRotation) as GameObject;
+        Player ptrPlayer = player.GetComponent<Player>();
 
         // MessageCenter is given the player in Awake so that other scripts' Start calls can use
         // it.
-        MessageCenter.Instance().Init(player1, enemyMaxNumInScene);
+        MessageCenter.Instance().Init(ptrPlayer, enemyMaxNumInScene);
         DataCollector.Instance().Init();
 
         // A scene without a Level runs with no objectives; every callback below then does nothing.
         ptrLevel = FindObjectOfType(typeof(Level)) as Level;
 
         ShooterGameCamera cam = Camera.main.GetComponent<ShooterGameCamera>();
-        cam.Init(player1);
+        cam.Init(ptrPlayer);
 
         // A quality value of -1 means none has been chosen, so defaults are applied.
         if (UIDatabaseScript.getQuality() == -1)
