@@ -25,13 +25,13 @@ public class DropItem : MonoBehaviour {
 	/// long as itemProbability.
 	/// </summary>
 	public void Drop() {
-		float f = Random.value*100f;
-		float f2 = 0f;
+		float roll = Random.value*100f;
+		float sum = 0f;
 		
 		for(int i=0; i<itemProbability.Length; i++) {
-			f2 += itemProbability[i];
+			sum += itemProbability[i];
 			
-			if(f < f2) {
+			if(roll < sum) {
 				if(items[i].tag == "Money") {
 					int min = (int)moneyNum.x;
 					int max = (int)moneyNum.y;
