@@ -48,8 +48,8 @@ public class Wave : MonoBehaviour {
 	/// Each level adds two of every listed enemy type, so a base of 3 becomes 7 at level 2; types
 	/// with a zero base stay out.
 	/// </summary>
-	public void Init (int cl) {
-		curLevel = cl;
+	public void Init (int level) {
+		curLevel = level;
 
 		enemyToSpawn = new Pair<int,int>[waveEnemy.Length];
 		int nonEmptyTemp = 0;
