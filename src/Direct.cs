@@ -11,8 +11,7 @@ public class Direct : MonoBehaviour {
 	}
 
 	public void Init () {
-		SpawnPoint ptrSpawnPoint = gameObject.GetComponent<SpawnPoint>();
-		ptrSpawnPoint.Init();
+		gameObject.GetComponent<SpawnPoint>().Init();
 	}
 	
 	// Update is called once per frame

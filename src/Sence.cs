@@ -32,8 +32,7 @@ public class Sence : MonoBehaviour {
 		if (other.tag != "Player" || entered)
 			return;
 
-		SpawnPoint ptrSpawnPoint = gameObject.GetComponent<SpawnPoint>();
-		ptrSpawnPoint.Init();
+		gameObject.GetComponent<SpawnPoint>().Init();
 
 		entered = true;
 	}
