@@ -86,7 +86,8 @@ public class NoticeManager : MonoBehaviour
 		{
 			if(noticesToBeShown.Count > 0)
 			{
-				ShowNotice(noticesToBeShown.Dequeue());
+				float number = noticesToBeShown.Dequeue();
+				ShowNotice(number);
 			}	
 		}
 	}
