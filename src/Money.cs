@@ -6,7 +6,7 @@ public class Money : Item
 
     /// <summary>
     /// Rows are indexed by the current level, and columns hold the min and max coin amount. A
-    /// CurLevel outside 0 to 13 throws in Awake.
+    /// CurLevel outside 0 to 11 throws in Awake.
     /// </summary>
     private float[,] arryProps =
     {
