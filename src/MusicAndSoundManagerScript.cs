@@ -192,28 +192,28 @@ public class MusicAndSoundManagerScript : MonoBehaviour {
 		// Volumes are written as the int value, so 1 means full volume and 0 mutes each button's
 		// hover and click sounds.
 		if(button_Music == null) return;
-		foreach(GameObject tmp in button_Music){
-			ButtonSound[] _buttonSound = tmp.GetComponentsInChildren<ButtonSound>();
-			foreach(ButtonSound _tmp in _buttonSound){
-				_tmp.hoverAudioVolume = value;
-				_tmp.clickAudioVolume = value;
+		foreach(GameObject button in button_Music){
+			ButtonSound[] buttonSounds = button.GetComponentsInChildren<ButtonSound>();
+			foreach(ButtonSound buttonSound in buttonSounds){
+				buttonSound.hoverAudioVolume = value;
+				buttonSound.clickAudioVolume = value;
 			}
 		}
 	}
 	
 	private void turnOffOrTurnOn_Music(int value){
 		if(music == null || music.Length == 0) return;
-		foreach(MusicSource tmp in music){
-			Debug.Log("music = " + tmp.name + " value =  " + value);
-			tmp.volume = value;
+		foreach(MusicSource musicSource in music){
+			Debug.Log("music = " + musicSource.name + " value =  " + value);
+			musicSource.volume = value;
 		}
 	}
 	
 	private void turnOffOrTurnOn_Sound(int value){
 		if(sound == null || sound.Length == 0) return;
-		foreach(SoundSource tmp in sound){
-			Debug.Log("turnOffOrTurnOn_Sound = " + tmp.name);
-			tmp.volume = value;
+		foreach(SoundSource soundSource in sound){
+			Debug.Log("turnOffOrTurnOn_Sound = " + soundSource.name);
+			soundSource.volume = value;
 		}
 	}
 	
