@@ -246,11 +246,11 @@ public class MusicAndSoundManagerScript : MonoBehaviour {
 		}
 	}
 	
-	private void addSound(SoundSource audioClip){
-		if(audioClip == null) return;
+	private void addSound(SoundSource soundSource){
+		if(soundSource == null) return;
 		int n = 0;
 		SoundSource[] sounds = null;
-		if(audioClip != null && sound != null ){
+		if(soundSource != null && sound != null ){
 			n = sound.Length;
 			
 			sounds = sound;
@@ -263,16 +263,16 @@ public class MusicAndSoundManagerScript : MonoBehaviour {
 			sound[i] = sounds[i];
 		}
 		
-		sound[sound.Length - 1] = audioClip;
+		sound[sound.Length - 1] = soundSource;
 	}
 	
-	private void addMusic(MusicSource audioClip){
-		if(audioClip == null) return;
+	private void addMusic(MusicSource musicSource){
+		if(musicSource == null) return;
 
 		int n = 0;
 		MusicSource[] sounds = null;
-		if(audioClip != null && music != null ){
-			Debug.Log("audioClip = " + audioClip.name);
+		if(musicSource != null && music != null ){
+			Debug.Log("audioClip = " + musicSource.name);
 			n = music.Length;
 			
 			sounds = music;
@@ -283,7 +283,7 @@ public class MusicAndSoundManagerScript : MonoBehaviour {
 			music[i] = sounds[i];
 		}
 		
-		music[music.Length - 1] = audioClip;
+		music[music.Length - 1] = musicSource;
 	}
 	
 	public void UpdateMusic(){
