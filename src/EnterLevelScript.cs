@@ -37,12 +37,12 @@ public class EnterLevelScript : MonoBehaviour {
 	private void init(){
 		unlock=true;
 		
-		Transform [] tmp = base.gameObject.GetComponentsInChildren<Transform>();
-		for(int i=0;i<tmp.Length;i++){
-			if(tmp[i].name.Contains("lock")){
-				locks=tmp[i];
-			}else if(tmp[i].name.Contains("Label")){
-				levelTab=tmp[i];
+		Transform [] children = base.gameObject.GetComponentsInChildren<Transform>();
+		for(int i=0;i<children.Length;i++){
+			if(children[i].name.Contains("lock")){
+				locks=children[i];
+			}else if(children[i].name.Contains("Label")){
+				levelTab=children[i];
 			}
 		}
 		

@@ -68,7 +68,7 @@ public class Play_PlayButtonScript : MonoBehaviour
 
     public void restartGame()
     {
-        string temp = UIDatabaseScript.getCurrentSelectLanguage();
+        string language = UIDatabaseScript.getCurrentSelectLanguage();
         // DeleteAll wipes every saved key, so the selected language is read first and written back
         // afterwards. Otherwise the interface would revert to its default language.
         PlayerPrefs.DeleteAll();
@@ -77,7 +77,7 @@ public class Play_PlayButtonScript : MonoBehaviour
         // here show the prompt.
         PlayerPrefs.SetString("New Game", "1");
         SelectWaveScript.enterLevel = true;
-        PlayerPrefs.SetString("setCurrentSelectLanguage", temp);
+        PlayerPrefs.SetString("setCurrentSelectLanguage", language);
 
         // Reloads the database from the preferences that were just cleared.
         dataBase.init();
