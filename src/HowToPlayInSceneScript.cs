@@ -198,8 +198,8 @@ public class HowToPlayInSceneScript : MonoBehaviour {
 		}
 	}
 	
-	void displayObject ( Transform a, Vector3 p ) {
-		a.position = new Vector3 ( p.x, p.y, p.z );
+	void displayObject ( Transform target, Vector3 position ) {
+		target.position = new Vector3 ( position.x, position.y, position.z );
 	}
 	
     /**************************以下是遊戲步驟動作***************************/

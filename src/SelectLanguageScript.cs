@@ -41,9 +41,9 @@ public class SelectLanguageScript
         if (Localization.instance != null)
         {
             judge = false;
-            foreach (TextAsset str in Localization.instance.languages)
+            foreach (TextAsset languageAsset in Localization.instance.languages)
             {
-                if (language == str.name)
+                if (language == languageAsset.name)
                 {
                     judge = true;
                 }
