@@ -7,8 +7,7 @@ public class ConnectLogoInGameScript : MonoBehaviour
         if (Application.isWebPlayer)
         {
             string url = "http://"+str;
-            string temp_URL = "window.open( '" + url + "')";
-            Application.ExternalEval(temp_URL);
+            Application.ExternalEval("window.open( '" + url + "')");
         }
         else
         {

@@ -31,8 +31,7 @@ public class Play_continueButtonScript : MonoBehaviour
     /// </summary>
     private void replaceMusic()
     {
-        ButtonSound[] temp = gameObject.GetComponents<ButtonSound>();
-        foreach (ButtonSound buttonSound in temp)
+        foreach (ButtonSound buttonSound in gameObject.GetComponents<ButtonSound>())
         {
             if (buttonSound != null)
             {
