@@ -192,28 +192,28 @@ public class MusicAndSoundManagerScript : MonoBehaviour {
 		// Volumes are written as the int value, so 1 means full volume and 0 mutes each button's
 		// hover and click sounds.
 		if(button_Music == null) return;
-		foreach(GameObject tmp in button_Music){
-			ButtonSound[] _buttonSound = tmp.GetComponentsInChildren<ButtonSound>();
-			foreach(ButtonSound _tmp in _buttonSound){
-				_tmp.hoverAudioVolume = value;
-				_tmp.clickAudioVolume = value;
+		foreach(GameObject button in button_Music){
+			ButtonSound[] buttonSounds = button.GetComponentsInChildren<ButtonSound>();
+			foreach(ButtonSound buttonSound in buttonSounds){
+				buttonSound.hoverAudioVolume = value;
+				buttonSound.clickAudioVolume = value;
 			}
 		}
 	}
 	
 	private void turnOffOrTurnOn_Music(int value){
 		if(music == null || music.Length == 0) return;
-		foreach(MusicSource tmp in music){
-			Debug.Log("music = " + tmp.name + " value =  " + value);
-			tmp.volume = value;
+		foreach(MusicSource musicSource in music){
+			Debug.Log("music = " + musicSource.name + " value =  " + value);
+			musicSource.volume = value;
 		}
 	}
 	
 	private void turnOffOrTurnOn_Sound(int value){
 		if(sound == null || sound.Length == 0) return;
-		foreach(SoundSource tmp in sound){
-			Debug.Log("turnOffOrTurnOn_Sound = " + tmp.name);
-			tmp.volume = value;
+		foreach(SoundSource soundSource in sound){
+			Debug.Log("turnOffOrTurnOn_Sound = " + soundSource.name);
+			soundSource.volume = value;
 		}
 	}
 	
@@ -246,11 +246,11 @@ public class MusicAndSoundManagerScript : MonoBehaviour {
 		}
 	}
 	
-	private void addSound(SoundSource audioClip){
-		if(audioClip == null) return;
+	private void addSound(SoundSource soundSource){
+		if(soundSource == null) return;
 		int n = 0;
 		SoundSource[] sounds = null;
-		if(audioClip != null && sound != null ){
+		if(soundSource != null && sound != null ){
 			n = sound.Length;
 			
 			sounds = sound;
@@ -263,16 +263,16 @@ public class MusicAndSoundManagerScript : MonoBehaviour {
 			sound[i] = sounds[i];
 		}
 		
-		sound[sound.Length - 1] = audioClip;
+		sound[sound.Length - 1] = soundSource;
 	}
 	
-	private void addMusic(MusicSource audioClip){
-		if(audioClip == null) return;
+	private void addMusic(MusicSource musicSource){
+		if(musicSource == null) return;
 
 		int n = 0;
 		MusicSource[] sounds = null;
-		if(audioClip != null && music != null ){
-			Debug.Log("audioClip = " + audioClip.name);
+		if(musicSource != null && music != null ){
+			Debug.Log("audioClip = " + musicSource.name);
 			n = music.Length;
 			
 			sounds = music;
@@ -283,7 +283,7 @@ public class MusicAndSoundManagerScript : MonoBehaviour {
 			music[i] = sounds[i];
 		}
 		
-		music[music.Length - 1] = audioClip;
+		music[music.Length - 1] = musicSource;
 	}
 	
 	public void UpdateMusic(){
