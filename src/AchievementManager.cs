@@ -20,8 +20,7 @@ public class AchievementManager
 	
 	public bool Kill50Enemies()
 	{
-		int n = UIDatabaseScript.GetEnemyKilledNum();
-		if (n >= 50) {
+		if (UIDatabaseScript.GetEnemyKilledNum() >= 50) {
 			NoticeAppear(7);
 			return true;
 		}
@@ -47,8 +46,7 @@ public class AchievementManager
 	}
 	
 	public bool Use10Grenade() {
-		int n = UIDatabaseScript.GetGrenadeUsedNum();
-		if (n >= 10) {
+		if (UIDatabaseScript.GetGrenadeUsedNum() >= 10) {
 			NoticeAppear(14);
 			return true;
 		}
