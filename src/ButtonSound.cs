@@ -91,9 +91,7 @@ public class ButtonSound : MonoBehaviour
 		}
 		
 		// Yields null if the named object is not an AudioClip.
-		var hoverTargetObj = hoverObj as AudioClip;
-		
-		buttonSource.PlayOneShot (hoverTargetObj, hoverAudioVolume);
+		buttonSource.PlayOneShot (hoverObj as AudioClip, hoverAudioVolume);
 	}
 	
 	
@@ -104,8 +102,7 @@ public class ButtonSound : MonoBehaviour
 			return;
 		}
 		
-		var clickTargetObj = clickObj as AudioClip;
-		buttonSource.PlayOneShot (clickTargetObj, clickAudioVolume);
+		buttonSource.PlayOneShot (clickObj as AudioClip, clickAudioVolume);
 	}
 	
 	private void Update()
