@@ -45,9 +45,9 @@ public class SpawnPointPatrol : SpawnPointFixed {
 		// The route is built lazily on the first request, in hierarchy order.
 		if (points == null || points.Count == 0) {
 			points = new List<GameObject>();
-			Transform[] temp = GetComponentsInChildren<Transform>();
-			for (int i = 0; i < temp.Length; i++) {
-				points.Add(temp[i].gameObject);
+			Transform[] children = GetComponentsInChildren<Transform>();
+			for (int i = 0; i < children.Length; i++) {
+				points.Add(children[i].gameObject);
 			}
 		}
 
@@ -111,9 +111,9 @@ public class SpawnPointPatrol : SpawnPointFixed {
 	void OnDrawGizmosSelected () {
 		if (points == null || points.Count == 0) {
 			points = new List<GameObject>();
-			Transform[] tempP = GetComponentsInChildren<Transform>();
-			for (int i = 0; i < tempP.Length; i++) {
-				points.Add(tempP[i].gameObject);
+			Transform[] children = GetComponentsInChildren<Transform>();
+			for (int i = 0; i < children.Length; i++) {
+				points.Add(children[i].gameObject);
 			}
 		}
 
