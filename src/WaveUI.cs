@@ -29,7 +29,6 @@ public class WaveUI : MonoBehaviour
         {
             uiLoaclize = gameObject.GetComponentInChildren<UILocalize>();
         }
-        string first = uiLoaclize.getValue("62");
         string second = uiLoaclize.getValue("177");
         string message = uiLoaclize.getValue("62");
         // waveIndex starts at zero, so an index of 0 is shown to the player as wave 1.
