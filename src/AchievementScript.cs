@@ -118,18 +118,18 @@ public class AchievementScript : MonoBehaviour {
 	
 	public void NoticeAppear( int index ){
 		// Maps popup index to notice id: 0 to 12, 1 to 13, 2 to 3. Any other index uses -1.
-		int tmp = -1;
+		int noticeId = -1;
 		if( index == 0 ){
-			tmp = 12;
+			noticeId = 12;
 		}else if( index == 1 ){
-			tmp = 13;
+			noticeId = 13;
 		}else if( index == 2 ){
-			tmp = 3;
+			noticeId = 3;
 		}
 		
 		// A notice is marked as shown before it is queued, so each one fires only once.
-		if( UIDatabaseScript.IsNoticeAppeared(tmp) == 0 ){
-			UIDatabaseScript.NoticeAppear(tmp);
+		if( UIDatabaseScript.IsNoticeAppeared(noticeId) == 0 ){
+			UIDatabaseScript.NoticeAppear(noticeId);
 			aniQueue.Enqueue(index);
 		}
 	}
@@ -142,11 +142,11 @@ public class AchievementScript : MonoBehaviour {
 			if( !ani_Board.active ){
 				musicAndSoundManagerScript.turnOnGetAchievementSound();
 				
-				int tmp = (int)aniQueue.Dequeue();
-				achievementUI.NoticeAppear(tmp);
+				int index = (int)aniQueue.Dequeue();
+				achievementUI.NoticeAppear(index);
 				// AchievementUI looks the reward up by notice index, as the levels number them; the
 				// menu's popups 0 to 2 show what they paid instead.
-				achievementUI.reward.text = "+" + (tmp == 0 ? 10000 : tmp == 1 ? 1000 : UIDatabaseScript.getAchievementPrice("3"));
+				achievementUI.reward.text = "+" + (index == 0 ? 10000 : index == 1 ? 1000 : UIDatabaseScript.getAchievementPrice("3"));
 			}
 			
 		}
