@@ -179,10 +179,10 @@ public class ButtonScript : MonoBehaviour {
 	
 	public void connectTo(string str){
 		if(Application.isWebPlayer){
-			string a="http://"+str;
+			string url="http://"+str;
 			// Backslashes are escaped first, then quotes, so the URL stays one JavaScript string
 			// literal inside window.open.
-			string s="window.open( '" + a.Replace("\\","\\\\").Replace("'","\\'") + "')";
+			string s="window.open( '" + url.Replace("\\","\\\\").Replace("'","\\'") + "')";
 			Application.ExternalEval(s);
 		}
 		else{
