@@ -39,12 +39,12 @@ public class SelectAchievementScript : MonoBehaviour
 	{
 		string back = string.Empty;
 		bool judge = false;
-		bool index = true;
+		bool searching = true;
 		for(int n = 0;n < name.Length;n++)
 		{
 			if(judge)
 			{
-				index = false;
+				searching = false;
 				judge = false;
 				back += "2";
 			}
@@ -52,7 +52,7 @@ public class SelectAchievementScript : MonoBehaviour
 			{
 				back += name[n];
 			}
-			if(index && name[n] == '_')
+			if(searching && name[n] == '_')
 			{
 				judge = true;
 			}
