@@ -15,7 +15,7 @@ public class DisplayPerLevelScoreScript1 : MonoBehaviour
         uiLabel = this.gameObject.GetComponent<UILabel>();
         selectWaveScript = GameObject.Find("SelectWave0Script").GetComponent<SelectWaveScript>();
     }
-    void UpdateHighScore(string str1)
+    void UpdateHighScore(string score)
     {
         // A text this method did not write is the localized title; the score of the level shown is
         // appended to it anew each time, so it follows the level arrows.
@@ -23,18 +23,18 @@ public class DisplayPerLevelScoreScript1 : MonoBehaviour
         {
             title = uiLabel.text;
         }
-        string temp;
+        string text;
         // The separator is added only if the text lacks a colon.
         if(title.Contains(":"))
         {
-            temp = title + " " + str1;
+            text = title + " " + score;
         }
         else
         {
-            temp = title + " : " + str1;
+            text = title + " : " + score;
         }
-        uiLabel.text = temp;
-        lastStr = temp;
+        uiLabel.text = text;
+        lastStr = text;
     }
     void LateUpdate()
     {
