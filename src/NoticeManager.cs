@@ -86,8 +86,7 @@ public class NoticeManager : MonoBehaviour
 		{
 			if(noticesToBeShown.Count > 0)
 			{
-				float number = noticesToBeShown.Dequeue();
-				ShowNotice(number);
+				ShowNotice(noticesToBeShown.Dequeue());
 			}	
 		}
 	}
